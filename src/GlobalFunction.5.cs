@@ -1,5 +1,3 @@
-using Zalrorex.DAO;
-using Zalrorex.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
