@@ -143,7 +143,7 @@ namespace Zalrorex
 		/// <param name="str">String.</param>
 		/// <param name="maxLen">Max length.</param>
 		[DllImport("hidapi.dll", EntryPoint = "hid_get_product_string", CallingConvention = CallingConvention.Cdecl,
-			CharSet = CharSet.Auto)]
+			CharSet = CharSet.Unicode)]
 		public static extern int hidGetProductString(
 			IntPtr device, [Out] string str, int maxLen);
 		/// <summary>
