@@ -237,7 +237,9 @@ namespace Zalrorex
                         double timereal = (usbDevice.stopTime - usbDevice.startTime).TotalSeconds - usbDevice.delayMinutes * 60;
                         double interval = usbDevice.intervalHour * 3600 + usbDevice.intervalMin * 60 + usbDevice.intervalSec;
                         double MaxDataLog = Math.Floor((double)timereal / interval);
-                        double MaxPacketPexo = Math.Ceiling((double)timereal / interval * 4.0 / 60.0);
+                        // Readings are decoded from packets 1 to maxPacketPexo - 1, so one packet
+                        // more than the readings fill is asked for, as in the over-memory branch.
+                        double MaxPacketPexo = Math.Ceiling((double)timereal / interval * 4.0 / 60.0) + 1;
 
                         if (usbDevice.overMemory == "Yes")
                         {

@@ -44,6 +44,15 @@ namespace Zalrorex.Tests
             thread.Start();
         }
 
+        /// <summary>
+        /// Connects the stand-in loggers, or none, afresh: the stand-in reloads their state files.
+        /// </summary>
+        public static void Connect(bool loggers = true)
+        {
+            Environment.SetEnvironmentVariable("ZALROREX_LOGGERS", loggers ? Loggers : null);
+            HIDAPI.hidExit();
+        }
+
         public static void Run(Action action)
         {
             Run<object>(() => { action(); return null; });
