@@ -68,5 +68,122 @@ namespace Zalrorex.Tests
                 Assert.Equal(Readings(logger, channel + 1), plotted[channel].Select(v => Math.Round(v, 2)));
             }
         }
+    
+        [Fact]
+        public void EveryScreenScanListsBothLoggers()
+        {
+            Ui.Connect();
+            Ui.Run(() =>
+            {
+                foreach (Form form in new Form[] { new ReadLogger(), new GeneralInformation(), new OffsetAmbient(), new OffsetProbe(), new OffsetRange(), new LoggerTest(), new ReadAllDataEeprom() })
+                {
+                    Ui.Show(form);
+                    ComboBox list = Ui.Get<ComboBox>(form, "cbDeviceList");
+                    list.Items.Clear();
+                    Ui.Get<Button>(form, "btnScan").PerformClick();
+                    Assert.Equal(new[] { "EDL-RH", "3C\\Temp LN2" }, list.Items.Cast<object>().Select(i => i.ToString()));
+                }
+            });
+        }
+
+        [Fact]
+        public void WithNoLoggerReadAsksToScan()
+        {
+            Ui.Connect(false);
+            Ui.Run(() =>
+            {
+                ReadLogger form = Ui.Show(new ReadLogger());
+                Ui.Get<Button>(form, "btnRead").PerformClick();
+                Assert.Equal(new[] { "Please scan and choose your logger" }, Ui.Messages);
+                Assert.Empty(Ui.Get<ComboBox>(form, "cbDeviceList").Items);
+            });
+        }
+
+        static string ReadOffset(Form form, string box)
+        {
+            Ui.Get<Button>(form, "btnReadOffset").PerformClick();
+            return Ui.Get<NumericUpDown>(form, box).Text;
+        }
+
+        static void WriteOffset(Form form, string box, decimal value)
+        {
+            Ui.Get<NumericUpDown>(form, box).Value = value;
+            Ui.Get<Button>(form, "btnWriteOffset").PerformClick();
+            Assert.Equal("Your offset is saved!", Ui.Messages.Last());
+        }
+
+        [Fact]
+        public void OffsetsAreWrittenAndReadBack()
+        {
+            Ui.Connect();
+            string[] read = Ui.Run(() =>
+            {
+                OffsetAmbient ambient = Ui.Show(new OffsetAmbient());
+                ComboBox list = Ui.Get<ComboBox>(ambient, "cbDeviceList");
+                string before = ReadOffset(ambient, "txtTemperatureOffset");
+                WriteOffset(ambient, "txtTemperatureOffset", -0.2m);
+                string pexo20 = ReadOffset(ambient, "txtTemperatureOffset");
+                list.SelectedIndex = 1;
+                WriteOffset(ambient, "txtTemperatureOffset", 0.3m);
+                string pexo48 = ReadOffset(ambient, "txtTemperatureOffset");
+
+                OffsetProbe probe = Ui.Show(new OffsetProbe());
+                Ui.Get<ComboBox>(probe, "cbDeviceList").SelectedIndex = 1;
+                WriteOffset(probe, "txtTemperatureOffset", -0.5m);
+                string probeOffset = ReadOffset(probe, "txtTemperatureOffset");
+
+                OffsetRange range = Ui.Show(new OffsetRange());
+                Ui.Get<ComboBox>(range, "cbDeviceList").SelectedIndex = 1;
+                WriteOffset(range, "txtOffsetRange", 1.2m);
+                string rangeOffset = ReadOffset(range, "txtOffsetRange");
+                return new[] { before, pexo20, pexo48, probeOffset, rangeOffset, ReadOffset(ambient, "txtTemperatureOffset") };
+            });
+            Assert.Equal(new[] { "0.0", "-0.2", "0.3", "-0.5", "1.2", "0.3" }, read);
+        }
+
+        [Fact]
+        public void LoggerTestTestsStatusAndRhReset()
+        {
+            Ui.Connect();
+            string[] results = Ui.Run(() =>
+            {
+                LoggerTest form = Ui.Show(new LoggerTest());
+                ComboBox list = Ui.Get<ComboBox>(form, "cbDeviceList");
+                Label result = Ui.Get<Label>(form, "label1");
+                Ui.Get<Button>(form, "btnTest").PerformClick();
+                string pexo20Test = result.Text;
+                Ui.Get<Button>(form, "btnResetRH").PerformClick();
+                string rhReset = result.Text;
+                list.SelectedIndex = 1;
+                Ui.Get<Button>(form, "button1").PerformClick();
+                string statusBefore = result.Text;
+                Ui.Get<Button>(form, "btnTest").PerformClick();
+                string pexo48Test = result.Text;
+                Ui.Get<Button>(form, "button1").PerformClick();
+                return new[] { pexo20Test, rhReset, statusBefore, pexo48Test, result.Text };
+            });
+            Assert.Equal(new[] { "TEST OK", "Write Reset offset RH => OK" + Environment.NewLine + "Write offset a=1000, b=0 => OK", "stop", "TEST OK", "idle" }, results);
+        }
+
+        [Fact]
+        public void ReadAllEepromWritesItsCsv()
+        {
+            Ui.Connect();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            Ui.Run(() =>
+            {
+                ReadAllDataEeprom form = Ui.Show(new ReadAllDataEeprom());
+                Ui.AnswerFile(file);
+                Ui.Get<Button>(form, "btnRead").PerformClick();
+                Ui.WaitFor(() => Ui.Messages.Count > 0);
+                Assert.Equal(new[] { "Your file is saved successfully" }, Ui.Messages);
+            });
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal("Logger: EDL-RH", lines[0]);
+            string[] rows = lines.SkipWhile(l => !l.StartsWith("No.")).Skip(1).ToArray();
+            Assert.Equal(2133 * 15, rows.Length);
+            Assert.Equal(Readings("pexo20.txt", 1), rows.Take(48).Select(r => Math.Round(double.Parse(r.Split(',')[1]), 2)));
+            Assert.Equal("49,65535,655350", rows[48]);
+        }
     }
 }
