@@ -375,8 +375,20 @@ namespace Zalrorex
             return bmp;
         }
 
+        /// <summary>
+        /// Turns the chart image at input a quarter turn, so that its long side runs down the
+        /// report page, and saves it back in place as a bitmap.
+        /// </summary>
         public void RotateAndSaveImage(string input)
         {
+            Image image;
+            using (Image saved = Image.FromFile(input))
+            {
+                image = new Bitmap(saved);
+            }
+            image.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            image.Save(input, System.Drawing.Imaging.ImageFormat.Bmp);
+            image.Dispose();
         }
 
         #region MKT

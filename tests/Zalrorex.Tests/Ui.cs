@@ -32,10 +32,7 @@ namespace Zalrorex.Tests
             Thread thread = new Thread(() =>
             {
                 Application.ThreadException += (s, e) => threadException = threadException ?? e.Exception;
-                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-                timer.Interval = 100;
-                timer.Tick += (s, e) => AnswerDialogs();
-                timer.Start();
+                StartAnswering();
                 foreach (Action action in work.GetConsumingEnumerable())
                     action();
             });
@@ -86,7 +83,8 @@ namespace Zalrorex.Tests
                         done.Set();
                     }
                 });
-                done.WaitOne();
+                if (!done.WaitOne(TimeSpan.FromMinutes(2)))
+                    throw new TimeoutException("The window work did not finish; a dialog may be left open.");
             }
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
@@ -116,16 +114,31 @@ namespace Zalrorex.Tests
             });
         }
 
-        static bool answering;
+        static readonly HashSet<Form> answering = new HashSet<Form>();
 
+        /// <summary>
+        /// A timer does not tick while its own tick runs, so each answer gets a timer of its own
+        /// for the dialogs it opens.
+        /// </summary>
+        static System.Windows.Forms.Timer StartAnswering()
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += (s, e) => AnswerDialogs();
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// A dialog that an answer opens is answered too, so each form is answered once at a time.
+        /// </summary>
         static void AnswerDialogs()
         {
-            if (answering)
-                return;
-            answering = true;
-            try
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !answering.Contains(f)).ToList())
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                answering.Add(form);
+                System.Windows.Forms.Timer nested = StartAnswering();
+                try
                 {
                     if (form.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
                     {
@@ -148,10 +161,11 @@ namespace Zalrorex.Tests
                         form.DialogResult = DialogResult.Cancel;
                     }
                 }
-            }
-            finally
-            {
-                answering = false;
+                finally
+                {
+                    nested.Dispose();
+                    answering.Remove(form);
+                }
             }
         }
 
