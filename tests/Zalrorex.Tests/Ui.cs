@@ -134,7 +134,7 @@ namespace Zalrorex.Tests
         /// </summary>
         static void AnswerDialogs()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !answering.Contains(f)).ToList())
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.IsDisposed && f.Modal && f.Visible && !answering.Contains(f)).ToList())
             {
                 answering.Add(form);
                 System.Windows.Forms.Timer nested = StartAnswering();
@@ -160,6 +160,11 @@ namespace Zalrorex.Tests
                     {
                         form.DialogResult = DialogResult.Cancel;
                     }
+                }
+                catch (Exception ex)
+                {
+                    threadException = threadException ?? ex;
+                    form.DialogResult = DialogResult.Cancel;
                 }
                 finally
                 {
