@@ -94,8 +94,8 @@ namespace Zalrorex
                         break;
                 }
 
-                rptPrm[4].Values.Add(usbDevice.myChannelInfo[0].channelHA.ToString() + alartKN);
-                rptPrm[5].Values.Add(usbDevice.myChannelInfo[0].channelLA.ToString() + alartKN);
+                rptPrm[4].Values.Add(usbDevice.myChannelInfo[0].channelLA.ToString() + alartKN);
+                rptPrm[5].Values.Add(usbDevice.myChannelInfo[0].channelHA.ToString() + alartKN);
             }
             else
             {

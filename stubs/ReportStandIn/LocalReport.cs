@@ -158,7 +158,8 @@ namespace Microsoft.Reporting.WinForms
         {
             PropertyInfo property = row == null ? null : row.GetType().GetProperty(dataField);
             object value = property == null ? null : property.GetValue(row, null);
-            return value == null ? "" : value.ToString();
+            // A NUL, as in a logger's padded description, draws nothing.
+            return value == null ? "" : value.ToString().Replace("\0", "");
         }
 
         class ReportDefinition
