@@ -59,8 +59,7 @@ namespace Zalrorex
 
         private void ShowChild(Form form)
         {
-            form.MdiParent = this;
-            form.Show();
+            form.Show(this);
         }
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)

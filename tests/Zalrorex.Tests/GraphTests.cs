@@ -44,7 +44,11 @@ namespace Zalrorex.Tests
             string path = Records.Write(Records.Pexo20());
             Ui.Run(() =>
             {
-                Graph graph = Open(path, out Chart chart);
+                Main main = Ui.Show(new Main());
+                Ui.AnswerFile(path);
+                Menu(main, "openToolStripMenuItem");
+                Graph graph = (Graph)main.MdiChildren.Single();
+                Chart chart = Ui.Get<Chart>(graph, "chart1");
                 Assert.Equal(FormWindowState.Maximized, graph.WindowState);
                 Assert.EndsWith(path, graph.Text);
                 Assert.Equal(Records.Temperatures, chart.Series["Ambient Temperature"].Points.Select(p => p.YValues[0]));

@@ -51,7 +51,7 @@ namespace Zalrorex.Tests
             {
                 Main main = Ui.Show(new Main());
                 Ui.Get<ToolStripMenuItem>(main, "readLoggerDataToolStripMenuItem").PerformClick();
-                ReadLogger form = (ReadLogger)main.MdiChildren.Single();
+                ReadLogger form = (ReadLogger)main.OwnedForms.Single();
                 Ui.Get<ComboBox>(form, "cbDeviceList").SelectedIndex = index;
                 Ui.AnswerFile(file);
                 Ui.Get<Button>(form, "btnRead").PerformClick();
@@ -184,6 +184,46 @@ namespace Zalrorex.Tests
             Assert.Equal(2133 * 15, rows.Length);
             Assert.Equal(Readings("pexo20.txt", 1), rows.Take(48).Select(r => Math.Round(double.Parse(r.Split(',')[1]), 2)));
             Assert.Equal("49,65535,655350", rows[48]);
+        }
+    
+        /// <summary>
+        /// A folder holding the shipped PEXO-48 with the given settings changed.
+        /// </summary>
+        static string Pexo48With(params string[] settings)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(Path.Combine(folder, "pexo48.txt"), File.ReadAllLines(Path.Combine(Ui.Loggers, "pexo48.txt"))
+                .Select(l => settings.FirstOrDefault(s => s.Split('=')[0] == l.Split('=')[0]) ?? l));
+            return folder;
+        }
+
+        [Fact]
+        public void ALoggerThatLoggedNothingHasNoData()
+        {
+            Ui.Connect(Pexo48With("stop=2026-12-02 09:00:00"));
+            Ui.Run(() =>
+            {
+                Main main = Ui.Show(new Main());
+                Ui.Get<ToolStripMenuItem>(main, "readLoggerDataToolStripMenuItem").PerformClick();
+                Ui.WaitFor(() => main.OwnedForms.Length == 0);
+                Assert.Equal(new[] { "No data" }, Ui.Messages);
+            });
+        }
+
+        [Fact]
+        public void OffsetsCannotBeWrittenWhileTheLoggerRuns()
+        {
+            Ui.Connect(Pexo48With("status=pexo_run", "offsets=3 255 255"));
+            string read = Ui.Run(() =>
+            {
+                OffsetAmbient form = Ui.Show(new OffsetAmbient());
+                Ui.Get<NumericUpDown>(form, "txtTemperatureOffset").Value = 0.5m;
+                Ui.Get<Button>(form, "btnWriteOffset").PerformClick();
+                Assert.Equal(new[] { "Cannot calib when logger run!" }, Ui.Messages);
+                return ReadOffset(form, "txtTemperatureOffset");
+            });
+            Assert.Equal("0.3", read);
         }
     }
 }

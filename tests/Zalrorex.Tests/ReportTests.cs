@@ -83,7 +83,10 @@ namespace Zalrorex.Tests
             Assert.Contains(summary, shown[4]);
             Assert.Contains(row, shown[4]);
             using (Bitmap bmp = new Bitmap(image))
+            {
                 Assert.True(bmp.Height > bmp.Width);
+                Assert.True(Enumerable.Range(0, bmp.Width).Sum(x => Enumerable.Range(0, bmp.Height).Count(y => bmp.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb())) > 100);
+            }
         }
 
         [Fact]

@@ -21,7 +21,7 @@ namespace Zalrorex.Tests
                     Application.DoEvents();
                 }
                 Application.DoEvents();
-                return main.MdiChildren.Select(f => f.GetType().Name).ToArray();
+                return main.OwnedForms.Select(f => f.GetType().Name).ToArray();
             });
             Assert.Equal(new[] { "ReadLogger", "GeneralInformation", "OffsetAmbient", "OffsetProbe", "OffsetRange", "LoggerTest", "ReadAllDataEeprom" }, opened);
         }

@@ -46,7 +46,12 @@ namespace Zalrorex.Tests
         /// </summary>
         public static void Connect(bool loggers = true)
         {
-            Environment.SetEnvironmentVariable("ZALROREX_LOGGERS", loggers ? Loggers : null);
+            Connect(loggers ? Loggers : null);
+        }
+
+        public static void Connect(string folder)
+        {
+            Environment.SetEnvironmentVariable("ZALROREX_LOGGERS", folder);
             HIDAPI.hidExit();
         }
 
