@@ -14,18 +14,6 @@ namespace Zalrorex.Tests
     /// </summary>
     public class ChartTests
     {
-        static Bitmap Image(Chart chart)
-        {
-            MemoryStream stream = new MemoryStream();
-            chart.SaveImage(stream, ImageFormat.Png);
-            return new Bitmap(stream);
-        }
-
-        static int Pixels(Bitmap bmp, Color color)
-        {
-            return Enumerable.Range(0, bmp.Width).Sum(x => Enumerable.Range(0, bmp.Height).Count(y => bmp.GetPixel(x, y).ToArgb() == color.ToArgb()));
-        }
-
         [Fact]
         public void GridButtonsShowAndHideTheGrid()
         {
@@ -33,7 +21,7 @@ namespace Zalrorex.Tests
             Ui.Run(() =>
             {
                 Graph graph = GraphTests.Open(path, out Chart chart);
-                int shown = Pixels(Image(chart), Color.Gray);
+                int shown = GraphTests.Pixels(GraphTests.Image(chart), Color.Gray);
                 GraphTests.Menu(graph, "tsVgrid");
                 GraphTests.Menu(graph, "horizontalGridToolStripMenuItem");
                 Assert.Equal(0, chart.ChartAreas[0].AxisX.MajorGrid.LineWidth);
@@ -41,7 +29,7 @@ namespace Zalrorex.Tests
                 Assert.False(Ui.Get<ToolStripMenuItem>(graph, "verticalGridToolStripMenuItem").Checked);
                 Assert.False(Ui.Get<ToolStripButton>(graph, "tsHgrid").Checked);
                 Assert.True(shown > 200);
-                Assert.True(Pixels(Image(chart), Color.Gray) < shown / 5);
+                Assert.True(GraphTests.Pixels(GraphTests.Image(chart), Color.Gray) < shown / 5);
                 GraphTests.Menu(graph, "verticalGridToolStripMenuItem");
                 Assert.Equal(1, chart.ChartAreas[0].AxisX.MajorGrid.LineWidth);
                 Assert.True(Ui.Get<ToolStripButton>(graph, "tsVgrid").Checked);
@@ -56,11 +44,11 @@ namespace Zalrorex.Tests
             {
                 Graph graph = GraphTests.Open(path, out Chart chart);
                 Legend legend = chart.Legends["Legend1"];
-                int inside = Pixels(Image(chart), Color.Black);
+                int inside = GraphTests.Pixels(GraphTests.Image(chart), Color.Black);
                 GraphTests.Menu(graph, "tsLegend");
                 Assert.False(legend.Enabled);
                 Assert.False(Ui.Get<ToolStripMenuItem>(graph, "toolStripMenuItem1").Checked);
-                Assert.True(Pixels(Image(chart), Color.Black) < inside);
+                Assert.True(GraphTests.Pixels(GraphTests.Image(chart), Color.Black) < inside);
                 GraphTests.Menu(graph, "toolStripMenuItem1");
                 Assert.True(legend.Enabled);
                 GraphTests.Menu(graph, "rightToolStripMenuItem");

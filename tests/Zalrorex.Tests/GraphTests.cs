@@ -28,14 +28,16 @@ namespace Zalrorex.Tests
             Application.DoEvents();
         }
 
-        static int Pixels(Chart chart, Color color)
+        internal static Bitmap Image(Chart chart)
         {
-            using (MemoryStream stream = new MemoryStream())
-            {
-                chart.SaveImage(stream, ImageFormat.Png);
-                using (Bitmap bmp = new Bitmap(stream))
-                    return Enumerable.Range(0, bmp.Width).Sum(x => Enumerable.Range(0, bmp.Height).Count(y => bmp.GetPixel(x, y).ToArgb() == color.ToArgb()));
-            }
+            MemoryStream stream = new MemoryStream();
+            chart.SaveImage(stream, ImageFormat.Png);
+            return new Bitmap(stream);
+        }
+
+        internal static int Pixels(Bitmap bmp, Color color)
+        {
+            return Enumerable.Range(0, bmp.Width).Sum(x => Enumerable.Range(0, bmp.Height).Count(y => bmp.GetPixel(x, y).ToArgb() == color.ToArgb()));
         }
 
         [Fact]
@@ -58,8 +60,8 @@ namespace Zalrorex.Tests
                 Assert.All(chart.Series["Min alarm Ambient Temperature"].Points, p => Assert.Equal(2, p.YValues[0]));
                 Assert.Equal(new DateTime(2026, 12, 1, 8, 5, 0), DateTime.FromOADate(chart.Series[0].Points[0].XValue));
                 Assert.StartsWith("Logger: H261100042, Type: EDL-RH", chart.Titles[0].Text);
-                Assert.True(Pixels(chart, Color.Blue) > 100);
-                Assert.True(Pixels(chart, Color.Green) > 100);
+                Assert.True(Pixels(Image(chart), Color.Blue) > 100);
+                Assert.True(Pixels(Image(chart), Color.Green) > 100);
             });
         }
 

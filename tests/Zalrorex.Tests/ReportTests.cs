@@ -85,7 +85,7 @@ namespace Zalrorex.Tests
             using (Bitmap bmp = new Bitmap(image))
             {
                 Assert.True(bmp.Height > bmp.Width);
-                Assert.True(Enumerable.Range(0, bmp.Width).Sum(x => Enumerable.Range(0, bmp.Height).Count(y => bmp.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb())) > 100);
+                Assert.True(GraphTests.Pixels(bmp, Color.Blue) > 100);
             }
         }
 
