@@ -110,13 +110,13 @@ namespace Microsoft.Reporting.WinForms
         public void Render(string format, string deviceInfo, CreateStreamCallback createStream, out Warning[] warnings)
         {
             warnings = new Warning[0];
-            string[] lines = RenderText().Split('\n');
             if (format != "Image")
             {
-                byte[] bytes = Encoding.UTF8.GetBytes(string.Join("\n", lines));
+                byte[] bytes = Render(format);
                 createStream(ReportEmbeddedResource, "txt", Encoding.UTF8, "text/plain", false).Write(bytes, 0, bytes.Length);
                 return;
             }
+            string[] lines = RenderText().Split('\n');
             for (int page = 0; page * LinesPerPage < lines.Length; page++)
             {
                 Stream stream = createStream(ReportEmbeddedResource + "_" + page, "emf", null, "image/emf", true);
