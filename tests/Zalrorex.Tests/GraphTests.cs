@@ -52,6 +52,7 @@ namespace Zalrorex.Tests
                 Graph graph = (Graph)main.MdiChildren.Single();
                 Chart chart = Ui.Get<Chart>(graph, "chart1");
                 Assert.Equal(FormWindowState.Maximized, graph.WindowState);
+                Assert.True(chart.Top >= Ui.Get<ToolStrip>(graph, "toolStrip1").Bottom);
                 Assert.EndsWith(path, graph.Text);
                 Assert.Equal(Records.Temperatures, chart.Series["Ambient Temperature"].Points.Select(p => p.YValues[0]));
                 Assert.Equal(Records.Humidity, chart.Series["Humidity"].Points.Select(p => p.YValues[0]));
