@@ -445,7 +445,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 if (printDocument == null)
                 {
                     printDocument = new PrintDocument();
-                    printDocument.PrintPage += (s, e) => chart.Draw(e.Graphics, e.MarginBounds);
+                    printDocument.PrintPage += (s, e) => PrintPaint(e.Graphics, e.MarginBounds);
                 }
                 return printDocument;
             }
@@ -471,9 +471,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
             dialog.ShowDialog();
         }
 
+        /// <summary>
+        /// Draws the chart into an image of the position's size, as SaveImage does, and places that
+        /// image there: a layout worked out on a printer's Graphics does not fit its rectangle.
+        /// </summary>
         public void PrintPaint(Graphics graphics, Rectangle position)
         {
-            chart.Draw(graphics, position);
+            using (Bitmap bmp = chart.ToBitmap(position.Size))
+                graphics.DrawImage(bmp, position);
         }
     }
 
@@ -524,13 +529,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public void SaveImage(string imageFileName, ChartImageFormat format)
         {
-            using (Bitmap bmp = ToBitmap())
+            using (Bitmap bmp = ToBitmap(Size))
                 bmp.Save(imageFileName, ToImageFormat(format));
         }
 
         public void SaveImage(Stream imageStream, ImageFormat format)
         {
-            using (Bitmap bmp = ToBitmap())
+            using (Bitmap bmp = ToBitmap(Size))
                 bmp.Save(imageStream, format);
         }
 
@@ -547,9 +552,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
             }
         }
 
-        Bitmap ToBitmap()
+        internal Bitmap ToBitmap(Size size)
         {
-            Bitmap bmp = new Bitmap(Math.Max(Width, 1), Math.Max(Height, 1));
+            Bitmap bmp = new Bitmap(Math.Max(size.Width, 1), Math.Max(size.Height, 1));
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 g.Clear(BackColor);
