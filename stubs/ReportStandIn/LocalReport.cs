@@ -8,6 +8,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -207,18 +209,33 @@ namespace Microsoft.Reporting.WinForms
     }
 
     /// <summary>
-    /// Writes one US Letter page as an enhanced metafile at 96 dpi: a header, one text record a
-    /// line and the end-of-file record.
+    /// Writes one US Letter page as an enhanced metafile at 96 dpi: a header, the text of each line
+    /// as the outlines of its glyphs, and the end-of-file record. libgdiplus plays paths but skips
+    /// text records, so each line is a path of Bézier figures filled with the black stock brush
+    /// (alternate filling keeps the holes of "0" or "8"). The path's coordinates are in tenths of a
+    /// pixel, scaled down by the world transform.
     /// </summary>
     static class EmfPage
     {
-        const int Width = 816, Height = 1056, LineHeight = 16, Margin = 24;
+        const int Width = 816, Height = 1056, LineHeight = 16, Margin = 24, Scale = 10;
+        const float FontSize = 12;
 
         public static byte[] Write(List<string> lines)
         {
             List<byte[]> records = new List<byte[]>();
+            // EMR_MODIFYWORLDTRANSFORM (left multiply), then EMR_SELECTOBJECT of BLACK_BRUSH.
+            records.Add(Record(36, r => { r.Write(1f / Scale); r.Write(0f); r.Write(0f); r.Write(1f / Scale); r.Write(0f); r.Write(0f); r.Write(2); }));
+            records.Add(Record(37, r => r.Write(unchecked((int)0x80000004))));
             for (int i = 0; i < lines.Count; i++)
-                records.Add(TextRecord(lines[i].Replace("\t", "    "), Margin, Margin + i * LineHeight));
+            {
+                using (GraphicsPath path = new GraphicsPath())
+                {
+                    path.AddString(lines[i].Replace("\t", "    "), FontFamily.GenericMonospace, (int)FontStyle.Regular, FontSize,
+                        new PointF(Margin, Margin + i * LineHeight), StringFormat.GenericTypographic);
+                    if (path.PointCount > 0)
+                        records.AddRange(TextPath(path));
+                }
+            }
             int size = 88 + records.Sum(r => r.Length) + 20;
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
@@ -235,25 +252,69 @@ namespace Microsoft.Reporting.WinForms
         }
 
         /// <summary>
-        /// EMR_EXTTEXTOUTW with the string in UTF-16 and an advance of eight pixels a character.
+        /// EMR_BEGINPATH; for each figure EMR_MOVETOEX to its start, EMR_POLYBEZIERTO16 through its
+        /// segments (a line as a Bézier with its control points at its ends) and EMR_CLOSEFIGURE;
+        /// then EMR_ENDPATH and EMR_FILLPATH.
         /// </summary>
-        static byte[] TextRecord(string text, int x, int y)
+        static IEnumerable<byte[]> TextPath(GraphicsPath path)
         {
-            byte[] chars = Encoding.Unicode.GetBytes(text);
-            int stringSize = (chars.Length + 3) / 4 * 4;
-            int size = 76 + stringSize + 4 * text.Length;
+            PointF[] points = path.PathPoints;
+            byte[] types = path.PathTypes;
+            Rectangle bounds = Rectangle.Round(path.GetBounds());
+            Action<BinaryWriter> writeBounds = w => { w.Write(bounds.Left); w.Write(bounds.Top); w.Write(bounds.Right); w.Write(bounds.Bottom); };
+            yield return Record(59, w => { });
+            for (int start = 0; start < points.Length; )
+            {
+                List<PointF> curve = new List<PointF>();
+                int end = start + 1;
+                for (; end < points.Length && (types[end] & 7) != 0; end++)
+                {
+                    if ((types[end] & 7) == 1)
+                        curve.Add(points[end - 1]);
+                    curve.Add(points[end]);
+                    if ((types[end] & 7) == 1)
+                        curve.Add(points[end]);
+                }
+                if (curve.Count > 0)
+                {
+                    PointF first = points[start];
+                    yield return Record(27, w => { w.Write(Scaled(first.X)); w.Write(Scaled(first.Y)); });
+                    yield return Record(88, w =>
+                    {
+                        writeBounds(w);
+                        w.Write(curve.Count);
+                        foreach (PointF point in curve)
+                        {
+                            w.Write((short)Scaled(point.X));
+                            w.Write((short)Scaled(point.Y));
+                        }
+                    });
+                    yield return Record(61, w => { });
+                }
+                start = end;
+            }
+            yield return Record(60, w => { });
+            yield return Record(62, writeBounds);
+        }
+
+        static int Scaled(float value)
+        {
+            return (int)Math.Round(value * Scale);
+        }
+
+        /// <summary>
+        /// One record: its type, its size in bytes and what write puts after them.
+        /// </summary>
+        static byte[] Record(int type, Action<BinaryWriter> write)
+        {
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
-            w.Write(84); w.Write(size);
-            w.Write(x); w.Write(y); w.Write(x + 8 * text.Length); w.Write(y + LineHeight);
-            w.Write(1); w.Write(1f); w.Write(1f);
-            w.Write(x); w.Write(y); w.Write(text.Length); w.Write(76); w.Write(0);
-            w.Write(x); w.Write(y); w.Write(x + 8 * text.Length); w.Write(y + LineHeight);
-            w.Write(76 + stringSize);
-            w.Write(chars); w.Write(new byte[stringSize - chars.Length]);
-            for (int i = 0; i < text.Length; i++)
-                w.Write(8);
-            return ms.ToArray();
+            w.Write(type); w.Write(0);
+            write(w);
+            w.Flush();
+            byte[] record = ms.ToArray();
+            BitConverter.GetBytes(record.Length).CopyTo(record, 4);
+            return record;
         }
     }
 }
