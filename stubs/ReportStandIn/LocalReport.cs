@@ -270,9 +270,8 @@ namespace Microsoft.Reporting.WinForms
                 for (; end < points.Length && (types[end] & 7) != 0; end++)
                 {
                     if ((types[end] & 7) == 1)
-                        curve.Add(points[end - 1]);
-                    curve.Add(points[end]);
-                    if ((types[end] & 7) == 1)
+                        curve.AddRange(new[] { points[end - 1], points[end], points[end] });
+                    else
                         curve.Add(points[end]);
                 }
                 if (curve.Count > 0)
