@@ -94,7 +94,7 @@ namespace Zalrorex
         public string readEmail(string devicePath, string deviceType, byte[] command)
         {
             device = HIDAPI.hidOpenPath(devicePath);
-            byte[] dataIn = null;
+            byte[] dataIn = new byte[0];
             try
             {
                 if (deviceType == "PX27RTD" || deviceType == "PX27LN2" || deviceType == "PEXO-20" || deviceType == "27RTDRF" || deviceType == "27LN2RF" || deviceType == "27RTD8K" || deviceType == "27LN28K")
@@ -193,6 +193,7 @@ namespace Zalrorex
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    return false;
                 }
                 finally
                 {
@@ -453,11 +454,11 @@ namespace Zalrorex
                     buffer3.Clear();
                     buffer4.Clear();
                     // When the first two markers are adjacent, the block runs from after the
-                    // second marker up to the third, so this path reads kq[2].
+                    // second marker up to the third, or to the end when there is no third.
                     if ((kq[0] + 1) == kq[1])
                     {
                         buffer1 = usbDevice.myChannelInfo[0].channelData.GetRange(0, kq[0]);
-                        buffer3 = usbDevice.myChannelInfo[0].channelData.GetRange(kq[1] + 1, kq[2] - kq[1] - 1);
+                        buffer3 = usbDevice.myChannelInfo[0].channelData.GetRange(kq[1] + 1, (kq.Count > 2 ? kq[2] : count) - kq[1] - 1);
                     }
                     else
                     {
@@ -478,7 +479,7 @@ namespace Zalrorex
                         if ((kq[0] + 1) == kq[1])
                         {
                             buffer2 = usbDevice.myChannelInfo[1].channelData.GetRange(0, kq[0]);
-                            buffer4 = usbDevice.myChannelInfo[1].channelData.GetRange(kq[1] + 1, kq[2] - kq[1] - 1);
+                            buffer4 = usbDevice.myChannelInfo[1].channelData.GetRange(kq[1] + 1, (kq.Count > 2 ? kq[2] : count) - kq[1] - 1);
                         }
                         else
                         {
@@ -610,6 +611,10 @@ namespace Zalrorex
 
                     }
                     while (num_bye < 64 && repeat < 5);
+                    if (num_bye < 64)
+                    {
+                        return false;
+                    }
                     command_temp = command_temp.Skip(1).ToArray();
                 }
 
@@ -667,9 +672,9 @@ namespace Zalrorex
                     }
                     else if (command_temp[j] == 0x80)
                     {
-                        if (j == command_temp.Length - 1)
+                        if (j >= command_temp.Length - 2)
                         {
-                            // An 0x80 in the final byte leaves no room for its value bytes. Only
+                            // An 0x80 in the last two bytes leaves no room for its value bytes. Only
                             // the flag is set, and sum still holds the previous sample, which is
                             // added again.
                             this.lastpackethas0x80 = true;
@@ -721,10 +726,10 @@ namespace Zalrorex
             {
                 try
                 {
-                    if (HIDAPI.hidGetProductString(device, str_buffer, count) == 0)
+                    if (HIDAPI.hidGetProductString(device, str, count) == 0)
                     {
                         // Removes the padding that the product string did not overwrite.
-                        str_buffer = str_buffer.TrimEnd('\0', '*');
+                        str_buffer = str.ToString().TrimEnd('\0', '*');
                         // Any product string containing "Pexo35" is reduced to exactly "Pexo35".
                         if (str_buffer.Contains("Pexo35"))
                         {

@@ -178,6 +178,7 @@ namespace Zalrorex
             HIDAPI.hid_device_info device_info;
             // Zero vendor and product IDs make hidapi list every HID device.
             IntPtr device_info_ptr = HIDAPI.hidEnumerate(0x0000, 0x0000);
+            IntPtr device_info_list = device_info_ptr;
             while (device_info_ptr != IntPtr.Zero)
             {
                 device_info = new HIDAPI.hid_device_info();
@@ -188,6 +189,7 @@ namespace Zalrorex
                 if (device_info.product_string == "Pexo35 Custm HID")
                 {
                     device = HIDAPI.hidOpenPath(device_info.path);
+                    HIDAPI.hidFreeEnumeration(device_info_list);
                     if (device != IntPtr.Zero)
                         return true;
                     else
@@ -195,6 +197,7 @@ namespace Zalrorex
                 }
                 device_info_ptr = device_info.next;
             }
+            HIDAPI.hidFreeEnumeration(device_info_list);
             return false;
         }
         public bool OpenDevice35(string devicePath)
@@ -295,7 +298,6 @@ namespace Zalrorex
                     else
                     {
                         System.Threading.Thread.Sleep(1);
-                        i = i + 1;
                     }
                 }
                 System.Threading.Thread.Sleep(1);
@@ -314,8 +316,8 @@ namespace Zalrorex
             {
                 if (HIDAPI.hidRead(device, buf, 64) > 0)
                 {
-                    // Any of the three marks rejects the packet, with no retry.
-                    if (buf[1] == 3 || buf[2] == 0xEE || buf[3] == 0xEE)
+                    // Either mark rejects the packet, with no retry.
+                    if (buf[1] == 3 || (buf[2] == 0xEE && buf[3] == 0xEE))
                     {
                         return false;
                     }
@@ -362,7 +364,7 @@ namespace Zalrorex
             // The offset is sent as a magnitude byte plus a separate sign byte.
             buf[4] = sign;
 
-            if (HIDAPI.hidWrite(device, buf, 10) > 0)
+            if (HIDAPI.hidWrite(device, buf, 10) < 1)
             {
                 return false;
             }
@@ -389,7 +391,7 @@ namespace Zalrorex
         /// </summary>
         public bool writeCalibTempNew(byte[] buf)
         {
-            if (HIDAPI.hidWrite(device, buf, 10) > 0)
+            if (HIDAPI.hidWrite(device, buf, 10) < 1)
             {
                 return false;
             }
@@ -516,7 +518,7 @@ namespace Zalrorex
                     foreach (TimeZoneInfo tz in TimeZoneInfo.GetSystemTimeZones())
                     {
                         // Takes the first system zone whose Id contains the stored text.
-                        if (tz.Id.Contains(timeZones))
+                        if (timeZones.Length > 0 && tz.Id.Contains(timeZones))
                         {
                             usbDevice.timezoneID = tz.Id;
                             break;
@@ -1025,14 +1027,15 @@ namespace Zalrorex
                     else
                         buf[5] = 0x00;
 
-                    if (usbDevice.myChannelInfo[i].channelHA < 0) usbDevice.myChannelInfo[i].channelHA = 65536 + usbDevice.myChannelInfo[i].channelHA;
-                    if (usbDevice.myChannelInfo[i].channelLA < 0) usbDevice.myChannelInfo[i].channelLA = 65536 + usbDevice.myChannelInfo[i].channelLA;
-                    // Limits are sent as big-endian tenths. For example, 50.0 gives 500, sent as
-                    // bytes 1 and 244.
-                    buf[6] = (byte)((usbDevice.myChannelInfo[i].channelHA* 10) / 256);
-                    buf[7] = (byte)((usbDevice.myChannelInfo[i].channelHA * 10) % 256);
-                    buf[8] = (byte)((usbDevice.myChannelInfo[i].channelLA * 10) / 256);
-                    buf[9] = (byte)((usbDevice.myChannelInfo[i].channelLA * 10) % 256);
+                    double channelHA = usbDevice.myChannelInfo[i].channelHA * 10, channelLA = usbDevice.myChannelInfo[i].channelLA * 10;
+                    if (channelHA < 0) channelHA = 65536 + channelHA;
+                    if (channelLA < 0) channelLA = 65536 + channelLA;
+                    // Limits are sent as big-endian 16-bit tenths. For example, 50.0 gives 500,
+                    // sent as bytes 1 and 244, and -5.0 gives 65486, sent as bytes 255 and 206.
+                    buf[6] = (byte)(channelHA / 256);
+                    buf[7] = (byte)(channelHA % 256);
+                    buf[8] = (byte)(channelLA / 256);
+                    buf[9] = (byte)(channelLA % 256);
                 }
                 if (usbDevice.myChannelInfo[i].channelDescription.Length > 0)
                 {

@@ -459,7 +459,7 @@ namespace Zalrorex
                     for (int j = 0; j < systemTimeZones.Length; j++)
                     {
                         TimeZoneInfo timeZoneInfo = systemTimeZones[j];
-                        if (timeZoneInfo.Id.Contains(@string))
+                        if (@string.Length > 0 && timeZoneInfo.Id.Contains(@string))
                         {
                             this.usbDevice.timezoneID = timeZoneInfo.Id;
                             break;

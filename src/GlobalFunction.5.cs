@@ -108,7 +108,7 @@ namespace Zalrorex
                         {
                             usbDevice.settingTime = new DateTime();
                         }
-                        if (deviceType == "PX27RTD" || deviceType == "PEX27LN2")
+                        if (deviceType == "PX27RTD" || deviceType == "PX27LN2")
                         {
                             byte[] n = new byte[16];
                             for (int i = 0; i < 16; i++)
@@ -119,7 +119,7 @@ namespace Zalrorex
                             var timezone = TimeZoneInfo.GetSystemTimeZones();
                             foreach (var item in timezone)
                             {
-                                if (item.Id.Contains(tempTimezone))
+                                if (tempTimezone.Length > 0 && item.Id.Contains(tempTimezone))
                                 {
                                     usbDevice.timezoneID = item.Id;
                                     break;
@@ -157,7 +157,7 @@ namespace Zalrorex
                                 stringTimeZone = System.Text.Encoding.ASCII.GetString(n).Trim('\0');
                                 foreach (var item in timelist)
                                 {
-                                    if (item.Id.Contains(stringTimeZone))
+                                    if (stringTimeZone.Length > 0 && item.Id.Contains(stringTimeZone))
                                     {
                                         usbDevice.timezoneID = item.Id;
                                         break;
@@ -815,7 +815,7 @@ namespace Zalrorex
                             {
                                 foreach (var item in listtimezone)
                                 {
-                                    if (item.Id.Contains(stringfilter))
+                                    if (stringfilter.Length > 0 && item.Id.Contains(stringfilter))
                                     {
                                         usbDevice.timezoneID = item.Id;
                                         break;
@@ -997,7 +997,7 @@ namespace Zalrorex
                         {
                             usbDevice.myChannelInfo[0].channelUnit = "Fahrenheit";
                             usbDevice.myChannelInfo[0].Sensor = 1;
-                            usbDevice.myChannelInfo[0].tempUnit = 0xac;
+                            usbDevice.myChannelInfo[0].tempUnit = 0xaf;
                         }
                         if (dataNew1[3] == 0)
                         {
@@ -1215,7 +1215,7 @@ namespace Zalrorex
                         usbDevice.serialNumber = ((char)dataNew1[94]).ToString() + dataNew1[90].ToString("00") + dataNew1[89].ToString("00") + strSerial;
                         // Get Firmware String from device
                         usbDevice.firmwareString = "v" + dataNew1[99].ToString() + '.' + dataNew1[100].ToString();
-                        usbDevice.firmWare = double.Parse(dataNew1[99].ToString() + '.' + dataNew1[100].ToString());
+                        usbDevice.firmWare = double.Parse(dataNew1[99].ToString() + '.' + dataNew1[100].ToString(), CultureInfo.InvariantCulture);
 
                         // Quarantine                      
                         usbDevice.quarantineCounter = dataNew1[101] + dataNew1[102] * 256 + dataNew1[103] * 65536 + dataNew1[104] * 16777216;
@@ -1784,12 +1784,13 @@ namespace Zalrorex
                         usbDevice.totalAlarmHour = data[74];
                         usbDevice.totalAlarmMinute = data[73];
                         usbDevice.totalAlarmSecond = data[72];
-                        usbDevice.myChannelInfo[0].timesHighAlarm = TimeSpan.FromSeconds(usbDevice.totalAlarmDay * 86400 + usbDevice.totalAlarmHour * 3600 + usbDevice.totalAlarmMinute * 60 + usbDevice.totalAlarmSecond);
+                        usbDevice.myChannelInfo[0].timesAlarm = TimeSpan.FromSeconds(usbDevice.totalAlarmDay * 86400 + usbDevice.totalAlarmHour * 3600 + usbDevice.totalAlarmMinute * 60 + usbDevice.totalAlarmSecond);
                         usbDevice.belowAlarmDay = data[85] + data[86] * 256;
                         usbDevice.belowAlarmHour = data[84];
                         usbDevice.belowAlarmMinute = data[83];
                         usbDevice.belowAlarmSecond = data[82];
                         usbDevice.myChannelInfo[0].timesLowAlarm = TimeSpan.FromSeconds(usbDevice.belowAlarmDay * 86400 + usbDevice.belowAlarmHour * 3600 + usbDevice.belowAlarmMinute * 60 + usbDevice.belowAlarmSecond);
+                        usbDevice.myChannelInfo[0].timesHighAlarm = usbDevice.myChannelInfo[0].timesAlarm - usbDevice.myChannelInfo[0].timesLowAlarm;
                         //Serial Number
                         string strSerial;
 
@@ -1899,7 +1900,7 @@ namespace Zalrorex
                             usbDevice.totalAlarmSecond = 0xff;
                         }
                         usbDevice.delayMinutes = dataNew[7];
-                        usbDevice.delaytime = TimeSpan.FromSeconds(dataNew[7]);
+                        usbDevice.delaytime = TimeSpan.FromMinutes(dataNew[7]);
                         usbDevice.durationDay = dataNew[8];
                         usbDevice.durationHour = dataNew[9];
                         usbDevice.duration = TimeSpan.FromHours((usbDevice.durationDay * 24) + (usbDevice.durationHour));
@@ -1925,7 +1926,7 @@ namespace Zalrorex
                         {
                             foreach (var item in listtimezone)
                             {
-                                if (item.Id.Contains(strTimezone2))
+                                if (strTimezone2.Length > 0 && item.Id.Contains(strTimezone2))
                                 {
                                     usbDevice.timezoneID = item.Id;
                                     break;

@@ -189,7 +189,7 @@ namespace Zalrorex
         public double GetMaxPacket(string deviceType)
         {
             double temp = 0;
-            if ((deviceType == "27RTDRF") || (deviceType == "27LN2RF") || (deviceType == "PX27RTD") || (usbDevice.deviceType == "PX27LN2"))
+            if ((deviceType == "27RTDRF") || (deviceType == "27LN2RF") || (deviceType == "PX27RTD") || (deviceType == "PX27LN2"))
             {
                 usbDevice.maxDataPexo = 65242;
                 temp = Math.Ceiling((double)usbDevice.maxDataPexo / (double)15);
@@ -237,7 +237,7 @@ namespace Zalrorex
             {
                 return "8k data Thermistor";
             }
-            else if (deviceType == "PEXO-47" || deviceType == "PEXO-48" || deviceType == "PEXO48RHBLE" || deviceType == "PEXO48T" || deviceType == "PEXO-48N_RTD2" || deviceType == "PEXO-59" || deviceType == "PEXO-59T" || deviceType == "PEXO-65LN" || deviceType=="PEXO65LN2")
+            else if (deviceType == "PEXO-47" || deviceType == "PEXO-48" || deviceType == "PEXO48RHBLE" || deviceType == "PEXO48T" || deviceType == "PEXO-48N_RTD2" || deviceType == "PEXO-59" || deviceType == "PEXO-59T" || deviceType == "PEXO65LN" || deviceType=="PEXO65LN2")
             {
                 return "8k data per channel";
             }
@@ -287,7 +287,7 @@ namespace Zalrorex
                     return "3C\\Temp LN2";
                 case "PEXO-48N_RTD2":
                     return "3C\\Temp RTD2";
-                case "PEXO-48B":
+                case "PEXO48B":
                     return "3Ctemp LN2 Buzzer";
                 case "PEXO-53A":
                     return "3C\\TempUSB NFC";
@@ -545,7 +545,7 @@ namespace Zalrorex
             // With coefficient 10, -5.5 becomes 65481 in 16-bit two's complement.
             num = num * coefficient;
             if (num > 32767) return 32767;
-            else if (num < -32768) return 32767;
+            else if (num < -32768) return 32768;
             else if (num < 0)
             {
                 return (65536 + num);
@@ -936,7 +936,7 @@ namespace Zalrorex
                     HIDAPI.hidClose(device);
                 }
             }
-            return 1;
+            return 0;
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
@@ -999,7 +999,7 @@ namespace Zalrorex
                     HIDAPI.hidClose(device);
                 }
             }
-            return 1;
+            return 0;
         }
         /* call this function to delay execution of your code
          * by the amount of milliseconds specified
@@ -1085,7 +1085,7 @@ namespace Zalrorex
                     HIDAPI.hidClose(device);
                 }
             }
-            return true;
+            return false;
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

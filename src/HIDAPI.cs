@@ -117,7 +117,7 @@ namespace Zalrorex
 		/// <param name="length">The maximum number of bytes to be read.</param>
 		[DllImport("hidapi.dll", EntryPoint = "hid_get_feature_report", CallingConvention = CallingConvention.Cdecl)]
 		public static extern int hidGetFeatureReport(
-			IntPtr device, [Out] string data, int length);
+			IntPtr device, [Out] byte[] data, int length);
 		/// <summary>
 		/// Close the device.
 		/// </summary>
@@ -132,9 +132,9 @@ namespace Zalrorex
 		/// <param name="str">String.</param>
 		/// <param name="maxLen">Max length.</param>
 		[DllImport("hidapi.dll", EntryPoint = "hid_get_manufacturer_string", CallingConvention = CallingConvention.Cdecl,
-			CharSet = CharSet.Auto)]
+			CharSet = CharSet.Unicode)]
 		public static extern int hidGetManufacturerString(
-			IntPtr device, [Out] string str, int maxLen);
+			IntPtr device, [Out] System.Text.StringBuilder str, int maxLen);
 		/// <summary>
 		/// Hs the id get product string.
 		/// </summary>
@@ -145,7 +145,7 @@ namespace Zalrorex
 		[DllImport("hidapi.dll", EntryPoint = "hid_get_product_string", CallingConvention = CallingConvention.Cdecl,
 			CharSet = CharSet.Unicode)]
 		public static extern int hidGetProductString(
-			IntPtr device, [Out] string str, int maxLen);
+			IntPtr device, [Out] System.Text.StringBuilder str, int maxLen);
 		/// <summary>
 		/// Hs the id get serial number string.
 		/// </summary>
@@ -154,9 +154,9 @@ namespace Zalrorex
 		/// <param name="str">String.</param>
 		/// <param name="maxLen">Max length.</param>
 		[DllImport("hidapi.dll", EntryPoint = "hid_get_serial_number_string", CallingConvention = CallingConvention.Cdecl,
-			CharSet = CharSet.Auto)]
+			CharSet = CharSet.Unicode)]
 		public static extern int hidGetSerialNumberString(
-			IntPtr device, [Out] string str, int maxLen);
+			IntPtr device, [Out] System.Text.StringBuilder str, int maxLen);
 		/// <summary>
 		/// Hs the id get indexed string.
 		/// </summary>
@@ -166,17 +166,16 @@ namespace Zalrorex
 		/// <param name="str">String.</param>
 		/// <param name="maxLen">Max length.</param>
 		[DllImport("hidapi.dll", EntryPoint = "hid_get_indexed_string", CallingConvention = CallingConvention.Cdecl,
-			CharSet = CharSet.Auto)]
+			CharSet = CharSet.Unicode)]
 		public static extern int hidGetIndexedString(
-			IntPtr device, int stringIndex, [Out] string str, int maxLen);
+			IntPtr device, int stringIndex, [Out] System.Text.StringBuilder str, int maxLen);
 		/// <summary>
 		/// Hs the id error.
 		/// </summary>
-		/// <returns>The id error.</returns>
+		/// <returns>The id error: a wide string that the library owns, for Marshal.PtrToStringUni; it is not freed here.</returns>
 		/// <param name="device">Device.</param>
-		[DllImport("hidapi.dll", EntryPoint = "hid_error", CallingConvention = CallingConvention.Cdecl,
-			CharSet = CharSet.Auto)]
-		public static extern string hidError(IntPtr device);
+		[DllImport("hidapi.dll", EntryPoint = "hid_error", CallingConvention = CallingConvention.Cdecl)]
+		public static extern IntPtr hidError(IntPtr device);
 
 		/// <summary>
 		/// Mirrors the native hid_device_info node. Field order and sizes must match it exactly for
