@@ -219,10 +219,10 @@ namespace Zalrorex
                     lowAlarm[i].Enabled = true; highAlamr[i].Enabled = true; description[i].Enabled = true; channelName[i].Enabled = true; unit[i].Enabled = true;
                     if (gf.usbDevice.myChannelInfo[i].hasAlarm)
                     {
-                        // The "##.##" format rounds to two places and drops zeros, so 25.5 shows
-                        // "25.5", -12.345 shows "-12.35" and 0 shows an empty string.
-                        lowAlarm[i].Text = (gf.usbDevice.myChannelInfo[i].channelLA).ToString("##.##");
-                        highAlamr[i].Text = (gf.usbDevice.myChannelInfo[i].channelHA).ToString("##.##");
+                        // The "0.##" format rounds to two places and drops trailing zeros, so 25.5
+                        // shows "25.5", -12.345 shows "-12.35" and 0 shows "0".
+                        lowAlarm[i].Text = (gf.usbDevice.myChannelInfo[i].channelLA).ToString("0.##");
+                        highAlamr[i].Text = (gf.usbDevice.myChannelInfo[i].channelHA).ToString("0.##");
                     }
                     else
                     {
@@ -251,7 +251,7 @@ namespace Zalrorex
             }
             if (deviceType == "PEXO-41" || deviceType == "PEXO-65" || deviceType == "PEXO-65N" || deviceType == "PEXO-45" ||
                     deviceType == "PEXO-47" || deviceType == "PEXO-48" || deviceType == "PEXO48RHBLE" || deviceType == "PEXO20NEW" || deviceType == "PEXO65LN" || deviceType == "PEXO65LN2" ||
-                    deviceType == "PEXO-53A" || deviceType == "PEXO-48N_RTD2" || deviceType == "PEXO-63")
+                    deviceType == "PEXO-53A" || deviceType == "PEXO-48N_RTD2" || deviceType == "PEXO-63" || deviceType == "PEXO48T")
             {
                 txtQuarantine.Text = gf.usbDevice.quarantine.ToString();
             }

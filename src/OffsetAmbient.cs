@@ -214,7 +214,7 @@ namespace Zalrorex
                 // Two's complement, matching the read. For example, -0.7 becomes 249.
                 value = (value) * 10;
                 if (value < 0)
-                    command[2] = (byte)(value + 256.0);
+                    command[2] = (byte)Math.Round(value + 256.0);
                 else
                     command[2] = Convert.ToByte(value);
             }
@@ -233,7 +233,7 @@ namespace Zalrorex
             devicePath = ((GlobalFunction.ComboboxItem)cbDeviceList.SelectedItem).Value.ToString();
             deviceType = gf.getDeviceType(devicePath);
             // These models get Celsius only, so the Fahrenheit option is disabled.
-            if (deviceType == "PEXO-48" || deviceType == "PEXO48RHBLE" || deviceType == "PEXO20NEW" || deviceType == "PEXO-48N_RTD2" || deviceType == "PEXO-63")
+            if (deviceType == "PEXO-48" || deviceType == "PEXO48RHBLE" || deviceType == "PEXO20NEW" || deviceType == "PEXO-48N_RTD2" || deviceType == "PEXO-63" || deviceType == "PEXO48LN2BLE")
             {
                 rbtnF.Enabled = false;
             }

@@ -110,7 +110,7 @@ namespace Zalrorex
                         this.txtTemperatureOffset.Text = ((double)array[1] / 10.0).ToString();
                         return;
                     }
-                    this.txtTemperatureOffset.Text = ((double)(array[1] - 128) / 10.0).ToString();
+                    this.txtTemperatureOffset.Text = (-(double)(array[1] - 128) / 10.0).ToString();
                     return;
                 }
                 else if (this.rbtnF.Checked)
@@ -120,7 +120,7 @@ namespace Zalrorex
                         this.txtTemperatureOffset.Text = ((double)array[2] / 10.0).ToString();
                         return;
                     }
-                    this.txtTemperatureOffset.Text = ((double)(array[2] - 128) / 10.0).ToString();
+                    this.txtTemperatureOffset.Text = (-(double)(array[2] - 128) / 10.0).ToString();
                     return;
                 }
             }

@@ -61,12 +61,9 @@ namespace Zalrorex
         private void btnCancelRead_Click(object sender, EventArgs e)
         {
             // This only sets CancellationPending. The worker stops after finishing its current
-            // packet.
+            // packet, and the buttons are released when it has ended.
             this.backgroundWorker1.CancelAsync();
             this.btnCancelRead.Enabled = false;
-            this.btnRead.Enabled = true;
-            this.btnScan.Enabled = true;
-            this.cbDeviceList.Enabled = true;
         }
         private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -96,7 +93,12 @@ namespace Zalrorex
                         array[1] = 210;
                         array[2] = 12;
                         HIDAPI.hidWrite(intPtr, array, array.Length);
-                        HIDAPI.hidReadTimeout(intPtr, array, array.Length, 3000);
+                        // A reply too short to hold bytes 1..60 ends the read as cancelled.
+                        if (HIDAPI.hidReadTimeout(intPtr, array, array.Length, 3000) < 61)
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
                         for (int j = 1; j < 61; j += 4)
                         {
                             // Bytes 1..60 of each reply hold 15 groups of 4 bytes (j = 1, 5, ...,
@@ -130,9 +132,10 @@ namespace Zalrorex
                 }
                 catch (Exception ex)
                 {
-                    // Exceptions caught here never reach e.Error, so RunWorkerCompleted continues
-                    // with whatever readings were collected.
+                    // Exceptions caught here never reach e.Error; they end the read as cancelled, so
+                    // the readings collected so far are not offered for saving.
                     MessageBox.Show(ex.Message);
+                    e.Cancel = true;
                     return;
                 }
                 finally
@@ -154,6 +157,10 @@ namespace Zalrorex
         }
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            this.btnCancelRead.Enabled = false;
+            this.btnRead.Enabled = true;
+            this.btnScan.Enabled = true;
+            this.cbDeviceList.Enabled = true;
             if (e.Error != null)
             {
                 MessageBox.Show(e.Error.Message);

@@ -172,15 +172,12 @@ namespace Zalrorex
 
         /// <summary>
         /// This only requests cancellation. DoWork stops at its next CancellationPending check,
-        /// while the buttons are released at once.
+        /// and the buttons are released when the worker has ended.
         /// </summary>
         private void btnCancelRead_Click(object sender, EventArgs e)
         {
             backgroundWorker1.CancelAsync();
             btnCancelRead.Enabled = false;
-            btnRead.Enabled = true;
-            btnScan.Enabled = true;
-            cbDeviceList.Enabled = true;
         }
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
@@ -645,6 +642,10 @@ namespace Zalrorex
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            btnCancelRead.Enabled = false;
+            btnRead.Enabled = true;
+            btnScan.Enabled = true;
+            cbDeviceList.Enabled = true;
 
             // An exception thrown in DoWork arrives here instead of on the worker thread.
             if (e.Error != null)

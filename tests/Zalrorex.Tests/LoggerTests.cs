@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -191,11 +192,75 @@ namespace Zalrorex.Tests
         /// </summary>
         static string Pexo48With(params string[] settings)
         {
+            return LoggerWith("pexo48.txt", settings);
+        }
+
+        /// <summary>
+        /// A folder holding one shipped logger with the given settings changed.
+        /// </summary>
+        static string LoggerWith(string logger, params string[] settings)
+        {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            File.WriteAllLines(Path.Combine(folder, "pexo48.txt"), File.ReadAllLines(Path.Combine(Ui.Loggers, "pexo48.txt"))
+            File.WriteAllLines(Path.Combine(folder, logger), File.ReadAllLines(Path.Combine(Ui.Loggers, logger))
                 .Select(l => settings.FirstOrDefault(s => s.Split('=')[0] == l.Split('=')[0]) ?? l));
             return folder;
+        }
+
+        [Fact]
+        public void ALoggerWithNoTimeZoneIsShownInTheLocalZone()
+        {
+            Ui.Connect(LoggerWith("pexo20.txt", "timezone="));
+            string shown = Ui.Run(() =>
+            {
+                GeneralInformation form = Ui.Show(new GeneralInformation());
+                Ui.Get<Button>(form, "btnRead").PerformClick();
+                return Ui.Get<TextBox>(form, "txtTimezone").Text;
+            });
+            Assert.Equal(TimeZoneInfo.Local.DisplayName, shown);
+        }
+
+        [Fact]
+        public void CommandsToALoggerThatCannotBeOpenedFail()
+        {
+            GlobalFunction gf = new GlobalFunction();
+            Assert.Equal(0, gf.eraseLogger("unplugged", "PEXO-48"));
+            Assert.Equal(0, gf.writeSetting("unplugged", "PEXO-48", new byte[64]));
+            Assert.False(gf.stopLogger("unplugged", "PEXO-48"));
+        }
+
+        [Fact]
+        public void CancelKeepsReadOffUntilTheWorkerHasEnded()
+        {
+            Ui.Connect();
+            Ui.Run(() =>
+            {
+                foreach (Form form in new Form[] { new ReadLogger(), new ReadAllDataEeprom() })
+                {
+                    Ui.Show(form);
+                    Button read = Ui.Get<Button>(form, "btnRead");
+                    System.ComponentModel.BackgroundWorker worker = Ui.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker1");
+                    read.PerformClick();
+                    Ui.Get<Button>(form, "btnCancelRead").PerformClick();
+                    Assert.True(worker.IsBusy);
+                    Assert.False(read.Enabled);
+                    Ui.WaitFor(() => read.Enabled);
+                    Assert.Contains("Reading logger is cancelled", Ui.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void AWrappedMemoryWithTwoAdjacentMarkersIsUnwrapped()
+        {
+            GlobalFunction gf = new GlobalFunction();
+            gf.usbDevice = Records.Pexo20();
+            gf.usbDevice.overMemory = "Yes";
+            gf.usbDevice.myChannelInfo[0].channelData = new List<double> { 1, 2, 60000, 60000, 3, 4 };
+            gf.usbDevice.myChannelInfo[1].channelData = new List<double> { 51, 52, 0, 0, 53, 54 };
+            gf.CheckDataAfterRead("PEXO-20");
+            Assert.Equal(new double[] { 3, 4, 1, 2 }, gf.usbDevice.myChannelInfo[0].channelData);
+            Assert.Equal(new double[] { 53, 54, 51, 52 }, gf.usbDevice.myChannelInfo[1].channelData);
         }
 
         [Fact]
