@@ -24,10 +24,10 @@ namespace Zalrorex
         TimeZoneInfo timeZoneInfo;
         public static int previous_index = -1;
         /// <summary>
-        /// Static, so every Graph window shares it. It holds the zone the stored times are
-        /// expressed in; the time-zone handler converts from it and then overwrites it.
+        /// Each Graph window has its own. It holds the zone the stored times are expressed in;
+        /// the time-zone handler converts from it and then overwrites it.
         /// </summary>
-        public static string previous_Timezone_ID = "";
+        public string previous_Timezone_ID = "";
         private string tempUnit;
         /// <summary>
         /// X values for every series, one per sample, in step with listReportData and numOfData.
@@ -203,15 +203,15 @@ namespace Zalrorex
                     usbDevice.myChannelInfo[i].lowestValue = (double)usbDevice.myChannelInfo[i].channelData.Min();
                     if (dataCount > 2)
                     {
-                        // Median is read from the samples in recorded order, without sorting. Five
-                        // samples take index 2; four take the mean of indexes 2 and 3. One or two
-                        // samples take the first.
+                        // Median of the sorted samples. Five samples take index 2; four take the
+                        // mean of indexes 1 and 2. One or two samples take the first.
+                        List<double> sortedData = usbDevice.myChannelInfo[i].channelData.OrderBy(v => v).ToList();
                         if (dataCount % 2 != 0)
-                            usbDevice.myChannelInfo[i].medianValue = usbDevice.myChannelInfo[i].channelData[(int)dataCount / 2];
+                            usbDevice.myChannelInfo[i].medianValue = sortedData[(int)dataCount / 2];
                         else
                             usbDevice.myChannelInfo[i].medianValue =
-                                (usbDevice.myChannelInfo[i].channelData[(int)dataCount / 2]
-                                + usbDevice.myChannelInfo[i].channelData[(int)dataCount / 2 + 1]) / 2;
+                                (sortedData[(int)dataCount / 2 - 1]
+                                + sortedData[(int)dataCount / 2]) / 2;
                     }
                     else if (dataCount > 0 && dataCount <= 2)
                         usbDevice.myChannelInfo[i].medianValue = usbDevice.myChannelInfo[i].channelData[0];
@@ -439,11 +439,11 @@ namespace Zalrorex
                 previous_Timezone_ID = TimeZoneInfo.Local.Id;
             }
             // Setting SelectedIndex raises SelectedIndexChanged, and that handler is what fills
-            // the chart. If no item's value equals the device's time zone ID, nothing is selected
-            // and the chart stays empty.
+            // the chart. The item whose value equals the zone found above, or the local zone, is
+            // selected.
             for (int i = 0; i < tsTimezone.Items.Count; i++)
             {
-                if ((tsTimezone.Items[i] as GlobalFunction.ComboboxItem).Value.ToString() == usbDevice.timezoneID)
+                if ((tsTimezone.Items[i] as GlobalFunction.ComboboxItem).Value.ToString() == timeZoneInfo.Id)
                 {
                     tsTimezone.SelectedIndex = i;
                     return;
@@ -771,6 +771,13 @@ namespace Zalrorex
                 {
                     if (usbDevice.myChannelInfo[i].Sensor != 0)
                         chart1.Series[i].Points.DataBindXY(myTime, channel[i]);
+                    // Alarm lines of channels that are not converted keep their recorded limits.
+                    if (usbDevice.myChannelInfo[i].Sensor > 1 && usbDevice.myChannelInfo[i].hasAlarm)
+                    {
+                        string name = usbDevice.myChannelInfo[i].channelName.Replace("(Celsius)", "").Replace("(Fahrenheit)", "");
+                        chart1.Series["Max alarm " + name].Points.DataBindXY(myTime, Enumerable.Repeat(usbDevice.myChannelInfo[i].channelHA, numOfData).ToList());
+                        chart1.Series["Min alarm " + name].Points.DataBindXY(myTime, Enumerable.Repeat(usbDevice.myChannelInfo[i].channelLA, numOfData).ToList());
+                    }
                 }
             }
             // NaN returns both limits to automatic scaling, dropping any fixed limits set earlier,
@@ -1098,13 +1105,12 @@ namespace Zalrorex
                     if (usbDevice.myChannelInfo[1].Sensor != 0)
                         newData.valuebyTimeC2 = usbDevice.myChannelInfo[1].channelData[i];
                 }
-                // Any device with more than two channels is read as four; index 3 is accessed
-                // whenever Count exceeds 2.
+                // A third and a fourth channel are read when the device has them.
                 if (usbDevice.myChannelInfo.Count > 2)
                 {
                     if (usbDevice.myChannelInfo[2].Sensor != 0)
                         newData.valuebyTimeC3 = usbDevice.myChannelInfo[2].channelData[i];
-                    if (usbDevice.myChannelInfo[3].Sensor != 0)
+                    if (usbDevice.myChannelInfo.Count > 3 && usbDevice.myChannelInfo[3].Sensor != 0)
                         newData.valuebyTimeC4 = usbDevice.myChannelInfo[3].channelData[i];
                 }
                 // Dew point uses channel 0 as temperature (in channel 0's unit) and channel 1 as
@@ -1156,47 +1162,49 @@ namespace Zalrorex
                 else usbDevice.myChannelInfo[i].timeDataMin = new DateTime();
 
                 // Leaves headroom of a third of the extreme value. For example, a highest value of
-                // 30 gives a maximum of 40, and a lowest value of 12 gives a minimum of 8.
+                // 30 gives a maximum of 40, and a lowest value of 12 or -12 gives 8 or -16.
                 if (chart1.ChartAreas[0].AxisY.Maximum < usbDevice.myChannelInfo[i].highestValue)
-                    chart1.ChartAreas[0].AxisY.Maximum = usbDevice.myChannelInfo[i].highestValue + usbDevice.myChannelInfo[i].highestValue / 3;
+                    chart1.ChartAreas[0].AxisY.Maximum = usbDevice.myChannelInfo[i].highestValue + Math.Abs(usbDevice.myChannelInfo[i].highestValue) / 3;
                 if (chart1.ChartAreas[0].AxisY.Minimum > usbDevice.myChannelInfo[i].lowestValue)
-                    chart1.ChartAreas[0].AxisY.Minimum = usbDevice.myChannelInfo[i].lowestValue - usbDevice.myChannelInfo[i].lowestValue / 3;
+                    chart1.ChartAreas[0].AxisY.Minimum = usbDevice.myChannelInfo[i].lowestValue - Math.Abs(usbDevice.myChannelInfo[i].lowestValue) / 3;
             }
 
             string logText = "";
             // The footer's start time depends on how the device timestamps its first sample. For
             // example, with a 60 s interval and a first sample at 10:01:00, the last branch shows
-            // 10:00:00. Every branch reads myTime[0], so at least one sample is needed.
+            // 10:00:00. Every branch starts from correctTime, the time of the first sample, which
+            // stands even when there is no sample yet.
             if (usbDevice.removeIntervalInFirstData)
             {
                 logText= "Logger: " + usbDevice.serialNumber + ", Type: " + gf.getLoggerType(usbDevice.deviceType)
-                        + "\nRecord from: " + myTime[0].ToString("HH:mm:ss dd-MM-yyyy") +
+                        + "\nRecord from: " + correctTime.ToString("HH:mm:ss dd-MM-yyyy") +
                         " to: " + (usbDevice.stopTime).ToString("HH:mm:ss dd-MM-yyyy");
             }
             else if (usbDevice.delayMinutes != 0)
             {
                 if (usbDevice.versionHasAutoStart)
                     logText = "Logger: " + usbDevice.serialNumber + ", Type: " + gf.getLoggerType(usbDevice.deviceType)
-                       + "\nRecord from: " + myTime[0].ToString("HH:mm:ss dd-MM-yyyy") +
+                       + "\nRecord from: " + correctTime.ToString("HH:mm:ss dd-MM-yyyy") +
                        " to: " + (usbDevice.stopTime).ToString("HH:mm:ss dd-MM-yyyy");
                 else 
                     logText = "Logger: " + usbDevice.serialNumber + ", Type: " + gf.getLoggerType(usbDevice.deviceType)
-                        + "\nRecord from: " + myTime[0].Add(usbDevice.interval).ToString("HH:mm:ss dd-MM-yyyy") +
+                        + "\nRecord from: " + correctTime.ToString("HH:mm:ss dd-MM-yyyy") +
                         " to: " + (usbDevice.stopTime).ToString("HH:mm:ss dd-MM-yyyy");
             }
             else
             {
                 logText = "Logger: " + usbDevice.serialNumber + ", Type: " + gf.getLoggerType(usbDevice.deviceType)
-                       + "\nRecord from: " + (myTime[0].AddSeconds(-usbDevice.interval.TotalSeconds)).ToString("HH:mm:ss dd-MM-yyyy") +
+                       + "\nRecord from: " + (correctTime.AddSeconds(-usbDevice.interval.TotalSeconds)).ToString("HH:mm:ss dd-MM-yyyy") +
                        " to: " + (usbDevice.stopTime).ToString("HH:mm:ss dd-MM-yyyy");
             }
             Title title = new Title(logText);
             title.Docking = Docking.Bottom;
             title.Alignment = System.Drawing.ContentAlignment.BottomCenter;
             title.Font = new Font("Arial", 12, FontStyle.Bold);
-            // Clearing removes every earlier title, including the one added in Graph_Load, so from
-            // here on the footer is Titles[0].
-            chart1.Titles.Clear();
+            // The graph title added in Graph_Load stays Titles[0]; the footer of an earlier call
+            // is replaced, so from here on the footer is Titles[1].
+            while (chart1.Titles.Count > 1)
+                chart1.Titles.RemoveAt(1);
             chart1.Titles.Add(title);//alway have duration
             // Recorded only after all times are converted, so the next change converts from this
             // zone.
@@ -1245,6 +1253,13 @@ namespace Zalrorex
                     chart1.Series.Add(alarmMinSeries);
                     chart1.Series.Add(alarmMaxSeries);
                 }
+            }
+            // A converted view goes back to the recorded unit and is converted again from the
+            // replotted values.
+            if (tsExchange.Checked)
+            {
+                tsExchange_Click(sender, e);
+                tsExchange_Click(sender, e);
             }
         }
         /// <summary>

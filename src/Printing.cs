@@ -220,13 +220,13 @@ namespace Zalrorex
             // Every name passed must be a parameter declared in the report, or SetParameters
             // throws.
             reportViewer1.LocalReport.SetParameters(rptPrm);
+            reportViewer1.LocalReport.EnableExternalImages = true; // load images
             reportViewer1.LocalReport.Refresh();
             reportViewer1.RefreshReport();
 
             //-----------------------------//
             reportViewer1.ZoomMode = ZoomMode.Percent;
             reportViewer1.ZoomPercent = 100;
-            reportViewer1.LocalReport.EnableExternalImages = true; // load images
             reportViewer1.ProcessingMode = ProcessingMode.Local;
         }
     }

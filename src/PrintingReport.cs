@@ -288,6 +288,7 @@ namespace Zalrorex
 
 			// Draw the report content
 			ev.Graphics.DrawImage(pageImage, adjustedRect);
+			pageImage.Dispose();
 
 			// Prepare for the next page. Make sure we haven't hit the end.
 			m_currentPageIndex++;

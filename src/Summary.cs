@@ -117,8 +117,8 @@ namespace Zalrorex
             sb.Append("Highest temperature: \t" + usbDevice.myChannelInfo[0].channelData.Max().ToString() + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
             sb.Append("Lowest temperature: \t" + usbDevice.myChannelInfo[0].channelData.Min().ToString() + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
             sb.Append("Median temperature: \t" + gf.GetMedian(usbDevice.myChannelInfo[0].channelData) + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
-            // "##.##" rounds to two decimals, e.g. 21.456 shows as 21.46.
-            sb.Append("Average temperature: \t" + usbDevice.myChannelInfo[0].channelData.Average().ToString("##.##") + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
+            // "0.##" rounds to two decimals, e.g. 21.456 shows as 21.46 and 0.5 as 0.5.
+            sb.Append("Average temperature: \t" + usbDevice.myChannelInfo[0].channelData.Average().ToString("0.##") + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
             sb.Append("Ambient MKT: \t" + gf.GetMKTinC(usbDevice.myChannelInfo[0].channelData) + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
 
             // Only these types have a second channel, so myChannelInfo[1] must exist for each of
@@ -135,7 +135,7 @@ namespace Zalrorex
                 sb.Append("Highest temperature: \t" + usbDevice.myChannelInfo[1].channelData.Max().ToString() + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
                 sb.Append("Lowest temperature: \t" + usbDevice.myChannelInfo[1].channelData.Min().ToString() + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
                 sb.Append("Median temperature: \t" + gf.GetMedian(usbDevice.myChannelInfo[1].channelData) + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
-                sb.Append("Average temperature: \t" + usbDevice.myChannelInfo[1].channelData.Average().ToString("##.##") + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
+                sb.Append("Average temperature: \t" + usbDevice.myChannelInfo[1].channelData.Average().ToString("0.##") + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
                 sb.Append("Probe MKT: \t" + gf.GetMKTinC(usbDevice.myChannelInfo[1].channelData) + " " + usbDevice.myChannelInfo[0].channelUnit + Environment.NewLine);
             }
 

@@ -81,7 +81,12 @@ namespace Zalrorex.Tests
         [Fact]
         public void ExchangeConvertsTheTemperaturesAndBack()
         {
-            string path = Records.Write(Records.Pexo20());
+            USBDevice device = Records.Pexo20();
+            device.deviceType = "PEXO-47";
+            device.myChannelInfo[1].hasAlarm = true;
+            device.myChannelInfo[1].channelLA = 40;
+            device.myChannelInfo[1].channelHA = 80;
+            string path = Records.Write(device);
             Ui.Run(() =>
             {
                 Graph graph = GraphTests.Open(path, out Chart chart);
@@ -90,6 +95,11 @@ namespace Zalrorex.Tests
                 Assert.Equal(Records.Temperatures.Select(t => Math.Round(t * 1.8 + 32, 1)), chart.Series[0].Points.Select(p => p.YValues[0]));
                 Assert.All(chart.Series["Max alarm Ambient Temperature"].Points, p => Assert.Equal(46.4, p.YValues[0]));
                 Assert.Equal(Records.Humidity, chart.Series[1].Points.Select(p => p.YValues[0]));
+                Assert.Equal(Enumerable.Repeat(80.0, 12), chart.Series["Max alarm Humidity"].Points.Select(p => p.YValues[0]));
+                ToolStripComboBox zones = Ui.Get<ToolStripComboBox>(graph, "tsTimezone");
+                zones.SelectedIndex = zones.Items.Cast<GlobalFunction.ComboboxItem>().ToList().FindIndex(i => (string)i.Value == "Europe/London");
+                Assert.Equal("Temperature (Fahrenheit)", chart.ChartAreas[0].AxisY.Title);
+                Assert.Equal(Records.Temperatures.Select(t => Math.Round(t * 1.8 + 32, 1)), chart.Series[0].Points.Select(p => p.YValues[0]));
                 GraphTests.Menu(graph, "tsExchange");
                 Assert.Equal("Temperature (Celsius)", chart.ChartAreas[0].AxisY.Title);
                 Assert.Equal(Records.Temperatures, chart.Series[0].Points.Select(p => p.YValues[0]));

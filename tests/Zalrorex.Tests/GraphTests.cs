@@ -60,7 +60,9 @@ namespace Zalrorex.Tests
                 Assert.All(chart.Series["Max alarm Ambient Temperature"].Points, p => Assert.Equal(8, p.YValues[0]));
                 Assert.All(chart.Series["Min alarm Ambient Temperature"].Points, p => Assert.Equal(2, p.YValues[0]));
                 Assert.Equal(new DateTime(2026, 12, 1, 8, 5, 0), DateTime.FromOADate(chart.Series[0].Points[0].XValue));
-                Assert.StartsWith("Logger: H261100042, Type: EDL-RH", chart.Titles[0].Text);
+                Assert.Equal("Zalrorex 2 Data Logger", chart.Titles[0].Text);
+                Assert.StartsWith("Logger: H261100042, Type: EDL-RH", chart.Titles[1].Text);
+                Assert.Equal(5.25, graph.getUSBDevice().myChannelInfo[0].medianValue);
                 Assert.True(Pixels(Image(chart), Color.Blue) > 100);
                 Assert.True(Pixels(Image(chart), Color.Green) > 100);
             });
@@ -138,6 +140,7 @@ namespace Zalrorex.Tests
                 Ui.Answer(dialog => { Type(dialog, "txtTitle", "Cold room week 49"); return true; });
                 Menu(graph, "tsGraphTitle");
                 Assert.Equal("Cold room week 49", chart.Titles[0].Text);
+                Assert.StartsWith("Logger: H261100042", chart.Titles[1].Text);
                 Assert.Equal("Cold room week 49", graph.getUSBDevice().graphTitle);
             });
         }
@@ -182,9 +185,14 @@ namespace Zalrorex.Tests
         public void ChangeTimeZoneReplotsTheTimes()
         {
             string path = Records.Write(Records.Pexo20());
+            USBDevice newYork = Records.Pexo20();
+            newYork.timezoneID = "America/New_York";
+            string other = Records.Write(newYork);
             Ui.Run(() =>
             {
                 Graph graph = Open(path, out Chart chart);
+                Ui.AnswerFile(other);
+                Menu((Form)graph.MdiParent, "openToolStripMenuItem");
                 string london = TimeZoneInfo.FindSystemTimeZoneById("Europe/London").DisplayName;
                 Ui.Answer(dialog =>
                 {
@@ -198,6 +206,58 @@ namespace Zalrorex.Tests
                 Assert.Equal(london, TimeZoneInfo.FindSystemTimeZoneById(graph.getUSBDevice().timezoneID).DisplayName);
                 Assert.Equal(new DateTime(2026, 12, 1, 7, 5, 0), DateTime.FromOADate(chart.Series[0].Points[0].XValue));
                 Assert.Equal(Records.Temperatures, chart.Series[0].Points.Select(p => p.YValues[0]));
+            });
+        }
+
+        [Fact]
+        public void ARecordWithAThirdChannelPlotsIt()
+        {
+            USBDevice device = Records.Pexo20();
+            device.myChannelInfo.Add(new channelInfo { channelName = "Probe Temperature", channelUnit = "Celsius", channelData = new System.Collections.Generic.List<double>(Records.Temperatures) });
+            string path = Records.Write(device);
+            Ui.Run(() =>
+            {
+                Open(path, out Chart chart);
+                Assert.Equal(Records.Temperatures, chart.Series[2].Points.Select(p => p.YValues[0]));
+            });
+        }
+
+        [Fact]
+        public void ARecordInAnUnknownZoneIsPlottedInTheLocalZone()
+        {
+            USBDevice device = Records.Pexo20();
+            device.timezoneID = "Nowhere/Unknown";
+            string path = Records.Write(device);
+            string local = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Europe/Paris");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Graph graph = Open(path, out Chart chart);
+                    Assert.Equal("Europe/Paris", graph.getUSBDevice().timezoneID);
+                    Assert.Equal(Records.Temperatures, chart.Series[0].Points.Select(p => p.YValues[0]));
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", local);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
+        [Fact]
+        public void ARecordWithNoReadingsOpens()
+        {
+            USBDevice device = Records.Pexo20();
+            device.myChannelInfo.ForEach(c => c.channelData.Clear());
+            string path = Records.Write(device);
+            Ui.Run(() =>
+            {
+                Open(path, out Chart chart);
+                Assert.Empty(chart.Series[0].Points);
+                Assert.StartsWith("Logger: H261100042", chart.Titles[1].Text);
             });
         }
 
