@@ -213,7 +213,7 @@ namespace Zalrorex
                 // tenths, stored as -5 + 256 = 251.
                 if (num < 0.0)
                 {
-                    array[2] = (byte)(num + 256.0);
+                    array[2] = (byte)Math.Round(num + 256.0);
                 }
                 else
                 {
