@@ -188,14 +188,6 @@ namespace Zalrorex.Tests
         }
     
         /// <summary>
-        /// A folder holding the shipped PEXO-48 with the given settings changed.
-        /// </summary>
-        static string Pexo48With(params string[] settings)
-        {
-            return LoggerWith("pexo48.txt", settings);
-        }
-
-        /// <summary>
         /// A folder holding one shipped logger with the given settings changed.
         /// </summary>
         static string LoggerWith(string logger, params string[] settings)
@@ -266,7 +258,7 @@ namespace Zalrorex.Tests
         [Fact]
         public void ALoggerThatLoggedNothingHasNoData()
         {
-            Ui.Connect(Pexo48With("stop=2026-12-02 09:00:00"));
+            Ui.Connect(LoggerWith("pexo48.txt", "stop=2026-12-02 09:00:00"));
             Ui.Run(() =>
             {
                 Main main = Ui.Show(new Main());
@@ -279,7 +271,7 @@ namespace Zalrorex.Tests
         [Fact]
         public void OffsetsCannotBeWrittenWhileTheLoggerRuns()
         {
-            Ui.Connect(Pexo48With("status=pexo_run", "offsets=3 255 255"));
+            Ui.Connect(LoggerWith("pexo48.txt", "status=pexo_run", "offsets=3 255 255"));
             string read = Ui.Run(() =>
             {
                 OffsetAmbient form = Ui.Show(new OffsetAmbient());
