@@ -224,7 +224,8 @@ namespace Zalrorex.Tests
         [Fact]
         public void CancelKeepsReadOffUntilTheWorkerHasEnded()
         {
-            Ui.Connect();
+            // Ten days of readings, so that the read is still running when Cancel is clicked.
+            Ui.Connect(LoggerWith("pexo20.txt", "stop=2026-12-11 08:00:00"));
             Ui.Run(() =>
             {
                 foreach (Form form in new Form[] { new ReadLogger(), new ReadAllDataEeprom() })
