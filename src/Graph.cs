@@ -205,13 +205,7 @@ namespace Zalrorex
                     {
                         // Median of the sorted samples. Five samples take index 2; four take the
                         // mean of indexes 1 and 2. One or two samples take the first.
-                        List<double> sortedData = usbDevice.myChannelInfo[i].channelData.OrderBy(v => v).ToList();
-                        if (dataCount % 2 != 0)
-                            usbDevice.myChannelInfo[i].medianValue = sortedData[(int)dataCount / 2];
-                        else
-                            usbDevice.myChannelInfo[i].medianValue =
-                                (sortedData[(int)dataCount / 2 - 1]
-                                + sortedData[(int)dataCount / 2]) / 2;
+                        usbDevice.myChannelInfo[i].medianValue = gf.GetMedian(usbDevice.myChannelInfo[i].channelData);
                     }
                     else if (dataCount > 0 && dataCount <= 2)
                         usbDevice.myChannelInfo[i].medianValue = usbDevice.myChannelInfo[i].channelData[0];
