@@ -540,7 +540,7 @@ namespace Zalrorex
         /// <param name="num"></param>
         /// <param name="coefficient"></param>
         /// <returns></returns>
-        public double covertTempto16bit(double num, int coefficient)
+        public double convertTempTo16bit(double num, int coefficient)
         {
             // With coefficient 10, -5.5 becomes 65481 in 16-bit two's complement.
             num = num * coefficient;
@@ -664,7 +664,7 @@ namespace Zalrorex
         /// <param name="filePath"></param>
         /// <param name="objectToWrite"></param>
         /// <param name="append"></param>
-        public void WriteToBinaryFile<T>(string filePath, T objectToWrite, bool append = false)
+        public void WriteToJsonFile<T>(string filePath, T objectToWrite, bool append = false)
         {
             // The object is written as JSON text. Append mode writes a second JSON document after
             // the existing one.
@@ -676,7 +676,7 @@ namespace Zalrorex
                 serializer.Serialize(jsonWriter, objectToWrite);
             }
         }
-        public T ReadFromBinaryFile<T>(string filePath)
+        public T ReadFromJsonFile<T>(string filePath)
         {
             // FileMode.Open throws when the file does not exist.
             using (Stream stream = File.Open(filePath, FileMode.Open))

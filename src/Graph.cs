@@ -494,7 +494,7 @@ namespace Zalrorex
             //If user clicks Save button, following steps will be executed.
             if (dial.ShowDialog() == DialogResult.OK)
             {
-                gf.WriteToBinaryFile<USBDevice>(dial.FileName, usbDevice, false);
+                gf.WriteToJsonFile<USBDevice>(dial.FileName, usbDevice, false);
                 MessageBox.Show("Your file is saved successfully");
             }
         }
@@ -1284,7 +1284,7 @@ namespace Zalrorex
         /// </summary>
         private void saveToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            gf.WriteToBinaryFile<USBDevice>(filename, usbDevice, false);
+            gf.WriteToJsonFile<USBDevice>(filename, usbDevice, false);
             MessageBox.Show("Your file is saved successfully");
         }
 

@@ -45,7 +45,7 @@ namespace Zalrorex
         {
             try
             {
-                USBDevice device = gf.ReadFromBinaryFile<USBDevice>(path);
+                USBDevice device = gf.ReadFromJsonFile<USBDevice>(path);
                 Graph graph = new Graph(device, path);
                 graph.MdiParent = this;
                 graph.Show();

@@ -787,7 +787,7 @@ namespace Zalrorex
                 saveData.Filter = "HIDMPL (*.hidmpl)|*.hidmpl|All files (*.*)|*.*";
                 if (saveData.ShowDialog() == DialogResult.OK)
                 {
-                    gf.WriteToBinaryFile<USBDevice>(saveData.FileName, gf.usbDevice, false);
+                    gf.WriteToJsonFile<USBDevice>(saveData.FileName, gf.usbDevice, false);
                     MessageBox.Show("Your file is saved successfully");
                 }
 

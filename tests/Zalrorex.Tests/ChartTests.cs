@@ -133,7 +133,7 @@ namespace Zalrorex.Tests
                 GraphTests.Menu(graph, "saveToolStripMenuItem");
                 Assert.Equal(new[] { "Your file is saved successfully" }, Ui.Messages);
             });
-            USBDevice saved = new GlobalFunction().ReadFromBinaryFile<USBDevice>(copy);
+            USBDevice saved = new GlobalFunction().ReadFromJsonFile<USBDevice>(copy);
             Assert.Equal(Records.Temperatures, saved.myChannelInfo[0].channelData);
             Assert.Equal("Europe/Paris", saved.timezoneID);
         }

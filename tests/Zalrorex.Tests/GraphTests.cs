@@ -157,7 +157,7 @@ namespace Zalrorex.Tests
                 Menu(graph, "saveToolStripMenuItem1");
                 Assert.Equal(new[] { "Your file is saved successfully" }, Ui.Messages);
             });
-            Assert.Equal("checked by QA", new GlobalFunction().ReadFromBinaryFile<USBDevice>(path).graphComment);
+            Assert.Equal("checked by QA", new GlobalFunction().ReadFromJsonFile<USBDevice>(path).graphComment);
         }
 
         [Fact]

@@ -62,7 +62,7 @@ namespace Zalrorex.Tests
                 var chart = Ui.Get<System.Windows.Forms.DataVisualization.Charting.Chart>(graph, "chart1");
                 return Enumerable.Range(0, 2).Select(i => chart.Series[i].Points.Select(p => p.YValues[0]).ToArray()).ToArray();
             });
-            USBDevice saved = new GlobalFunction().ReadFromBinaryFile<USBDevice>(file);
+            USBDevice saved = new GlobalFunction().ReadFromJsonFile<USBDevice>(file);
             for (int channel = 0; channel < 2; channel++)
             {
                 Assert.Equal(Readings(logger, channel + 1), saved.myChannelInfo[channel].channelData.Select(v => Math.Round(v, 2)));

@@ -45,7 +45,7 @@ namespace Zalrorex.Tests
         public static string Write(USBDevice device)
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".hidmpl");
-            new GlobalFunction().WriteToBinaryFile(path, device);
+            new GlobalFunction().WriteToJsonFile(path, device);
             return path;
         }
     }
