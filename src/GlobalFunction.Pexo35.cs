@@ -181,7 +181,6 @@ namespace Zalrorex
             IntPtr device_info_list = device_info_ptr;
             while (device_info_ptr != IntPtr.Zero)
             {
-                device_info = new HIDAPI.hid_device_info();
                 device_info = (HIDAPI.hid_device_info)Marshal.PtrToStructure(device_info_ptr, typeof(HIDAPI.hid_device_info));
                 // The first device whose product string matches is opened and kept in `device`,
                 // and the caller has to close it. If that open fails, the search stops without

@@ -192,44 +192,44 @@ namespace Zalrorex
             if ((deviceType == "27RTDRF") || (deviceType == "27LN2RF") || (deviceType == "PX27RTD") || (deviceType == "PX27LN2"))
             {
                 usbDevice.maxDataPexo = 65242;
-                temp = Math.Ceiling((double)usbDevice.maxDataPexo / (double)15);
+                temp = Math.Ceiling(usbDevice.maxDataPexo / 15);
             }
             else if (deviceType == "27RTD8K" || deviceType == "27LN28K" || deviceType == "PEXO-47" || deviceType == "PEXO-48" || deviceType == "PEXO48RHBLE" || deviceType == "PEXO48T" || deviceType == "PEXO-48N_RTD2" || deviceType == "PEXO-59" || deviceType== "PEXO-59T")
             {
                 usbDevice.maxDataPexo = 7833;
-                temp = Math.Ceiling((double)usbDevice.maxDataPexo / (double)15);
+                temp = Math.Ceiling(usbDevice.maxDataPexo / 15);
             }
             else if (deviceType == "PEXO48B"  || deviceType == "PEXO-63" || deviceType == "PEXO48LN2BLE")
             {
                 usbDevice.maxDataPexo = 32400;
-                temp = Math.Ceiling((double)usbDevice.maxDataPexo / (double)15) + 2;
+                temp = Math.Ceiling(usbDevice.maxDataPexo / 15) + 2;
             }
             //32k commond all channel 
             else if (deviceType == "PEXO-20" || deviceType == "PEXO20NEW")
             {
                 usbDevice.maxDataPexo = 32000;
-                temp = Math.Ceiling((double)usbDevice.maxDataPexo / (double)15);
+                temp = Math.Ceiling(usbDevice.maxDataPexo / 15);
             }
             else if (deviceType == "PEXO33N" || deviceType == "PEXO-41" || deviceType == "PEXO-65"  || deviceType == "PEXO-65N")
             {
                 usbDevice.maxDataPexo = 7788;
-                temp = Math.Ceiling((double)usbDevice.maxDataPexo / 64.0)+1;
+                temp = Math.Ceiling(usbDevice.maxDataPexo / 64)+1;
             }
             else if (deviceType == "PEXO65LN" || deviceType == "PEXO65LN2")
             {
-                temp = Math.Ceiling((double)(7788 * 2) / (double)64) + 2;
+                temp = Math.Ceiling(7788 * 2 / 64.0) + 2;
                 usbDevice.maxDataPexo = 7788;
             }
             else if (deviceType == "PEXO-45" || deviceType == "PEXO-53A" || deviceType == "PEXO-57")
             {
-                temp = Math.Ceiling((double)7788 / 2 / 15) + 1;
+                temp = Math.Ceiling(7788 / 2.0 / 15) + 1;
                 usbDevice.maxDataPexo = 7788;
             }
             return temp;
         }
         public string GetMemorySize(string deviceType)
         {
-            if (deviceType == "PX27RTD" || deviceType == "PX27LN2" || deviceType == "PX27RTD" || deviceType == "PX27LN2" || deviceType == "27RTDRF" || deviceType == "27LN2RF")
+            if (deviceType == "PX27RTD" || deviceType == "PX27LN2" || deviceType == "27RTDRF" || deviceType == "27LN2RF")
             {
                 return "64k data Thermistor, 64k data RTD";
             }
@@ -321,8 +321,7 @@ namespace Zalrorex
             IntPtr hidInfoHead = hidInfoPtr;
             while (hidInfoPtr != IntPtr.Zero)
             {
-                HIDAPI.hid_device_info devInfo = new HIDAPI.hid_device_info();
-                devInfo = (HIDAPI.hid_device_info)Marshal.PtrToStructure(hidInfoPtr, typeof(HIDAPI.hid_device_info));
+                HIDAPI.hid_device_info devInfo = (HIDAPI.hid_device_info)Marshal.PtrToStructure(hidInfoPtr, typeof(HIDAPI.hid_device_info));
                 ComboboxItem item = new ComboboxItem();
                 if (devInfo.product_string == "PX27RTD" || devInfo.product_string == "27RTDRF")
                 {
@@ -966,7 +965,7 @@ namespace Zalrorex
                         }
                     }
                     else if (deviceType == "PEXO33N" || deviceType == "PEXO-41" || deviceType == "PEXO-65" || deviceType == "PEXO-65N" || deviceType == "PEXO-45" || deviceType == "PEXO-48" 
-                        || deviceType == "PEXO48RHBLE" || deviceType == "PEXO20NEW" || deviceType == "PEXO-53A" || deviceType == "PEXO-47" || deviceType == "PEXO-63" 
+                        || deviceType == "PEXO48RHBLE" || deviceType == "PEXO20NEW" || deviceType == "PEXO-53A" || deviceType == "PEXO-47" 
                         || deviceType == "PEXO-48N_RTD2" || deviceType == "PEXO48B" || deviceType == "PEXO48LN2BLE" || deviceType == "PEXO-63" || deviceType == "PEXO-57" 
                         || deviceType == "PEXO65LN" || deviceType == "PEXO65LN2" || deviceType == "PEXO48T" || deviceType == "PEXO-59" || deviceType == "PEXO-59T")
                     {
@@ -1036,7 +1035,7 @@ namespace Zalrorex
                         || deviceType == "PEXO-59" || deviceType == "PEXO-59T" || deviceType == "PEXO-64")
                     {
                         feedbackData[0] = 0x1;
-                        feedbackData[1] = 0x0A6;
+                        feedbackData[1] = 0xA6;
                         HIDAPI.hidWrite(device, feedbackData, feedbackData.Length);
 
                         feedbackData[0] = 2;
@@ -1045,7 +1044,7 @@ namespace Zalrorex
                     else if (deviceType == "PX27RTD" || deviceType == "PX27LN2" || deviceType == "PEXO-20" || deviceType == "27RTDRF" || deviceType == "27LN2RF" || deviceType == "27RTD8K" || deviceType == "27LN28K")
                     {
                         feedbackData[0] = 0x1;
-                        feedbackData[1] = 0x054;
+                        feedbackData[1] = 0x54;
                         feedbackData[2] = 0x0;
                         HIDAPI.hidWrite(device, feedbackData, feedbackData.Length);
 
@@ -1054,7 +1053,7 @@ namespace Zalrorex
                     }else if(deviceType == "Pexo35")
                     {
                         feedbackData[0] = 0x1;
-                        feedbackData[1] = 0x0C9;
+                        feedbackData[1] = 0xC9;
                         feedbackData[2] = 0x0;
                         HIDAPI.hidWrite(device, feedbackData, feedbackData.Length);
 
@@ -1101,7 +1100,7 @@ namespace Zalrorex
                     feedbackData[0] = 0x1;
                     // Command 0xC1 with argument 1. The full 10 bytes, report ID included, are
                     // returned as ASCII.
-                    feedbackData[1] = 0x0C1;
+                    feedbackData[1] = 0xC1;
                     feedbackData[2] = 0x1;
                     HIDAPI.hidWrite(device, feedbackData, feedbackData.Length);
 
@@ -1119,9 +1118,7 @@ namespace Zalrorex
                 }
             }
 
-            string lastpacketresult = System.Text.Encoding.ASCII.GetString(feedbackData);
-
-            return lastpacketresult;
+            return System.Text.Encoding.ASCII.GetString(feedbackData);
         }
     }
 }
