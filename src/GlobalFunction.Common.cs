@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Drawing;
 using System.Runtime.ExceptionServices;
-using Microsoft.Win32;
-using Microsoft.Win32.SafeHandles;
-using System.Security;
 using System.Windows.Forms;
 using System.Linq;
 
@@ -15,8 +11,6 @@ namespace Zalrorex
     partial class GlobalFunction
     {
         public USBDevice usbDevice = new USBDevice();
-        channelInfo chInfo1 = new channelInfo();
-        channelInfo chInfo2 = new channelInfo();
 
         #region Common Method
 

@@ -800,7 +800,7 @@ namespace Zalrorex
             return str_buffer;
         }
         [HandleProcessCorruptedStateExceptions]
-        public bool CheckNewModulRH(string devicePath, out byte[] arrr)
+        public bool CheckNewModulRH(string devicePath, out byte[] reply)
         {
             byte[] command_temp = new byte[64];
             device = HIDAPI.hidOpenPath(devicePath);
@@ -817,12 +817,12 @@ namespace Zalrorex
                     // has 220 at index 1, and the method returns true.
                     if (command_temp[1] == 0xbb && command_temp[2] == 0xcc)
                     {
-                        arrr = null;
+                        reply = null;
                         return false;
                     }
                     else
                     {
-                        arrr = command_temp;
+                        reply = command_temp;
                         return true;
                     }
                 }
@@ -830,7 +830,7 @@ namespace Zalrorex
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
-                    arrr = null;
+                    reply = null;
                     return false;
                 }
                 finally
@@ -838,7 +838,7 @@ namespace Zalrorex
                     HIDAPI.hidClose(device);
                 }
             }
-            arrr = null;
+            reply = null;
             return false;
         }
         [HandleProcessCorruptedStateExceptions]

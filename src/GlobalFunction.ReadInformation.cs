@@ -3,16 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using System.IO.Ports;
 using System.Windows.Forms;
-using Microsoft.Reporting.WinForms;
-using System.Data;
-using System.Data.SqlClient;
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
 using System.Globalization;
-using System.Management;
-using System.Security.Cryptography;
 
 namespace Zalrorex
 {
@@ -236,10 +228,10 @@ namespace Zalrorex
                         //Memory Used
                         double timereal = (usbDevice.stopTime - usbDevice.startTime).TotalSeconds - usbDevice.delayMinutes * 60;
                         double interval = usbDevice.intervalHour * 3600 + usbDevice.intervalMin * 60 + usbDevice.intervalSec;
-                        double MaxDataLog = Math.Floor((double)timereal / interval);
+                        double MaxDataLog = Math.Floor(timereal / interval);
                         // Readings are decoded from packets 1 to maxPacketPexo - 1, so one packet
                         // more than the readings fill is asked for, as in the over-memory branch.
-                        double MaxPacketPexo = Math.Ceiling((double)timereal / interval * 4.0 / 60.0) + 1;
+                        double MaxPacketPexo = Math.Ceiling(timereal / interval * 4.0 / 60.0) + 1;
 
                         if (usbDevice.overMemory == "Yes")
                         {
@@ -431,9 +423,9 @@ namespace Zalrorex
 
                             }
                             //usage mode
-                            if (((int)dataNew[3] / 16) == 1)
+                            if ((dataNew[3] / 16) == 1)
                                 usbDevice.UsageMode = "Single Use";
-                            else if (((int)dataNew[3] / 16) == 14)
+                            else if ((dataNew[3] / 16) == 14)
                                 usbDevice.UsageMode = "Multiple Use";
                             if (dataNew[4] == 0xac)
                             {
@@ -603,7 +595,7 @@ namespace Zalrorex
                                 if (timereal < 0)
                                     timereal = 7788 * (usbDevice.interval).TotalSeconds;
 
-                                p = Math.Floor((double)timereal / n);
+                                p = Math.Floor(timereal / n);
                                 if (p > 7788 || p < 0) usbDevice.maxDataPexo = 7788;
                                 else
                                     usbDevice.maxDataPexo = p;
@@ -614,12 +606,12 @@ namespace Zalrorex
 
                                 else
                                 {
-                                    x = Math.Ceiling((double)timereal / n * 2.0 / 128.0) + 2;
+                                    x = Math.Ceiling(timereal / n * 2.0 / 128.0) + 2;
                                     usbDevice.maxPacketPexo = x;
                                 }
-                                if (usbDevice.maxPacketPexo > Math.Ceiling((double)121.6875))
+                                if (usbDevice.maxPacketPexo > Math.Ceiling(121.6875))
                                 {
-                                    usbDevice.maxPacketPexo = Math.Ceiling((double)121.6875) + 1;
+                                    usbDevice.maxPacketPexo = Math.Ceiling(121.6875) + 1;
                                 }
                                 if (usbDevice.stopTime == new DateTime())
                                 {
@@ -676,7 +668,7 @@ namespace Zalrorex
                                 if (timereal < 0)
                                     timereal = 7788 * (usbDevice.interval).TotalSeconds;
 
-                                p = Math.Floor((double)timereal / n);
+                                p = Math.Floor(timereal / n);
                                 if (usbDevice.deviceType.Contains("65"))
                                 {
                                     if (p > 7788)
@@ -701,7 +693,7 @@ namespace Zalrorex
                                 else
 
                                 {
-                                    x = Math.Ceiling((double)121.6875) + 2;
+                                    x = Math.Ceiling(121.6875) + 2;
                                     usbDevice.maxPacketPexo = x;
                                 }
                             }
@@ -915,15 +907,15 @@ namespace Zalrorex
                                 //If device is LN2 type then config maxPacketPexo
                                 if (deviceType == "PEXO65LN")
                                 {
-                                    usbDevice.maxPacketPexo = Math.Ceiling((double)243.375) + 2;
+                                    usbDevice.maxPacketPexo = Math.Ceiling(243.375) + 2;
                                 }
                                 if (deviceType == "PEXO-65N")
                                 {
-                                    usbDevice.maxPacketPexo = Math.Ceiling((double)temp / usbDevice.interval.TotalSeconds * 2.0 / 60.0) + 3;
+                                    usbDevice.maxPacketPexo = Math.Ceiling(temp / usbDevice.interval.TotalSeconds * 2.0 / 60.0) + 3;
                                 }
                                 else if (deviceType == "PEXO65LN2")
                                 {
-                                    usbDevice.maxPacketPexo = Math.Ceiling((double)temp / usbDevice.interval.TotalSeconds * 2.0 / 30.0) + 3;
+                                    usbDevice.maxPacketPexo = Math.Ceiling(temp / usbDevice.interval.TotalSeconds * 2.0 / 30.0) + 3;
                                 }
                                 if (usbDevice.myChannelInfo[0].hasAlarm)
                                 {
@@ -1133,13 +1125,13 @@ namespace Zalrorex
                             timereal = (usbDevice.stopTime - usbDevice.startTime).TotalSeconds;
                         }
                         else timereal = (usbDevice.stopTime - usbDevice.startTime).TotalSeconds - usbDevice.delayMinutes * 60;
-                        double n = n = usbDevice.intervalHour * 3600 + usbDevice.intervalMin * 60 + usbDevice.intervalSec;
+                        double n = usbDevice.intervalHour * 3600 + usbDevice.intervalMin * 60 + usbDevice.intervalSec;
                         usbDevice.interval = TimeSpan.FromSeconds(n);
                         //Truong hop dac biet
                         if (timereal < 0)
                             timereal = 7788 * n;
 
-                        double p = Math.Floor((double)timereal / n);
+                        double p = Math.Floor(timereal / n);
                         if (p > 7788) usbDevice.maxDataPexo = 7788;
                         else
                             usbDevice.maxDataPexo = p;
@@ -1154,10 +1146,10 @@ namespace Zalrorex
                             switch (usbDevice.deviceType)
                             {
                                 case "PEXO-45":
-                                    usbDevice.maxPacketPexo = Math.Ceiling((double)p / 30.0) + 3;
+                                    usbDevice.maxPacketPexo = Math.Ceiling(p / 30.0) + 3;
                                     break;
                                 case "PEXO-47":
-                                    usbDevice.maxPacketPexo = Math.Ceiling((double)p / 15.0) + 4;
+                                    usbDevice.maxPacketPexo = Math.Ceiling(p / 15.0) + 4;
                                     break;
 
                             }
@@ -1166,16 +1158,16 @@ namespace Zalrorex
                         //max packet pexo:
                         if (usbDevice.deviceType == "PEXO-45")
                         {
-                            if (usbDevice.maxPacketPexo > Math.Ceiling((double)259.6))
+                            if (usbDevice.maxPacketPexo > Math.Ceiling(259.6))
                             {
-                                usbDevice.maxPacketPexo = Math.Ceiling((double)259.6);
+                                usbDevice.maxPacketPexo = Math.Ceiling(259.6);
                             }
                         }
                         else if (usbDevice.deviceType == "PEXO-47")
                         {
-                            if (usbDevice.maxPacketPexo > Math.Ceiling((double)519.2))
+                            if (usbDevice.maxPacketPexo > Math.Ceiling(519.2))
                             {
-                                usbDevice.maxPacketPexo = Math.Ceiling((double)519.2);
+                                usbDevice.maxPacketPexo = Math.Ceiling(519.2);
                             }
                         }
                         //memory used
@@ -1485,7 +1477,7 @@ namespace Zalrorex
                         }
                         else
                         {
-                            usbDevice.maxDataPexo = (double)Math.Floor(timereal / n);
+                            usbDevice.maxDataPexo = Math.Floor(timereal / n);
                             usbDevice.maxPacketPexo = Math.Ceiling(usbDevice.maxDataPexo / 15.0) + 2;
                         }
                         usbDevice.totalAlarmDay = data[75] + data[76] * 256;
@@ -1747,9 +1739,9 @@ namespace Zalrorex
                         usbDevice.interval = TimeSpan.FromSeconds(n);
                         //Truong hop dac biet
                         if (timereal < 0)
-                            timereal = 7788 * (double)usbDevice.interval.TotalSeconds;
+                            timereal = 7788 * usbDevice.interval.TotalSeconds;
 
-                        double p = Math.Floor((double)timereal / n);
+                        double p = Math.Floor(timereal / n);
                         if (p > 7788) usbDevice.maxDataPexo = 7788;
                         else
                             usbDevice.maxDataPexo = p;
@@ -1762,22 +1754,22 @@ namespace Zalrorex
                         {
                             if (usbDevice.deviceType == "PEXO-59" || (deviceType == "PEXO-59T"))
                             {
-                                usbDevice.maxPacketPexo = Math.Ceiling((double)519.2) + 2;
+                                usbDevice.maxPacketPexo = Math.Ceiling(519.2) + 2;
                             }
                             else
                             {
-                                usbDevice.maxPacketPexo = Math.Ceiling((double)259.6) + 2;
+                                usbDevice.maxPacketPexo = Math.Ceiling(259.6) + 2;
                             }
                         }
                         else
                         {
                             if (usbDevice.deviceType == "PEXO-59" || (deviceType == "PEXO-59T"))
                             {
-                                usbDevice.maxPacketPexo = Math.Ceiling((double)p / 15.0) + 2;
+                                usbDevice.maxPacketPexo = Math.Ceiling(p / 15.0) + 2;
                             }
                             else
                             {
-                                usbDevice.maxPacketPexo = Math.Ceiling((double)p / 30.0) + 2;
+                                usbDevice.maxPacketPexo = Math.Ceiling(p / 30.0) + 2;
                             }
                         }
                         usbDevice.totalAlarmDay = data[75] + data[76] * 256;
@@ -2177,7 +2169,7 @@ namespace Zalrorex
                             }
                             else
                             {
-                                usbDevice.maxDataPexo = (double)Math.Floor(timereal / n);
+                                usbDevice.maxDataPexo = Math.Floor(timereal / n);
                                 usbDevice.maxPacketPexo = Math.Ceiling(usbDevice.maxDataPexo / 15.0) + 2;
                             }
                             usbDevice.totalAlarmDay = data[75] + data[76] * 256;
