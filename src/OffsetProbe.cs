@@ -80,8 +80,8 @@ namespace Zalrorex
             // accept entries outside the limit set here.
             if (this.deviceType == "PEXO-48" || this.deviceType == "PEXO48RHBLE" || this.deviceType == "PEXO20NEW" || this.deviceType == "PEXO-48N_RTD2" || this.deviceType == "PEXO-63" || this.deviceType == "PEXO-45" || this.deviceType == "PEXO-47")
             {
-                this.txtTemperatureOffset.Maximum = new decimal(5, 0, 0, false, 0);
-                this.txtTemperatureOffset.Minimum = new decimal(5, 0, 0, true, 0);
+                this.txtTemperatureOffset.Maximum = 5m;
+                this.txtTemperatureOffset.Minimum = -5m;
                 this.lbLimit.Text = " Value limit: -5 to + 5";
             }
             else
@@ -98,69 +98,69 @@ namespace Zalrorex
             // offset in byte 2.
             if (this.deviceType == "PX27RTD" || this.deviceType == "PX27LN2" || this.deviceType == "27RTDRF" || this.deviceType == "27LN2RF" || this.deviceType == "27LN28K" || this.deviceType == "27RTD8K")
             {
-                byte[] array = new byte[5];
-                array[0] = 1;
-                array[1] = 211;
-                array[2] = 10;
-                array = this.gf.dataRead(this.devicePath, this.deviceType, array);
+                byte[] buf = new byte[5];
+                buf[0] = 1;
+                buf[1] = 211;
+                buf[2] = 10;
+                buf = this.gf.dataRead(this.devicePath, this.deviceType, buf);
                 if (this.rbtnC.Checked)
                 {
-                    if (array[1] < 128)
+                    if (buf[1] < 128)
                     {
-                        this.txtTemperatureOffset.Text = ((double)array[1] / 10.0).ToString();
+                        this.txtTemperatureOffset.Text = (buf[1] / 10.0).ToString();
                         return;
                     }
-                    this.txtTemperatureOffset.Text = (-(double)(array[1] - 128) / 10.0).ToString();
+                    this.txtTemperatureOffset.Text = (-(buf[1] - 128) / 10.0).ToString();
                     return;
                 }
                 else if (this.rbtnF.Checked)
                 {
-                    if (array[2] < 128)
+                    if (buf[2] < 128)
                     {
-                        this.txtTemperatureOffset.Text = ((double)array[2] / 10.0).ToString();
+                        this.txtTemperatureOffset.Text = (buf[2] / 10.0).ToString();
                         return;
                     }
-                    this.txtTemperatureOffset.Text = (-(double)(array[2] - 128) / 10.0).ToString();
+                    this.txtTemperatureOffset.Text = (-(buf[2] - 128) / 10.0).ToString();
                     return;
                 }
             }
             else if (this.deviceType == "PEXO-48" || this.deviceType == "PEXO48RHBLE" || this.deviceType == "PEXO20NEW" || this.deviceType == "PEXO-48N_RTD2" || this.deviceType == "PEXO-63" || this.deviceType == "PEXO48LN2BLE")
             {
-                byte[] array2 = new byte[5];
-                array2[0] = 1;
-                array2[1] = 231;
-                array2 = this.gf.dataRead(this.devicePath, this.deviceType, array2);
+                byte[] buf = new byte[5];
+                buf[0] = 1;
+                buf[1] = 231;
+                buf = this.gf.dataRead(this.devicePath, this.deviceType, buf);
                 if (this.rbtnC.Checked)
                 {
                     // 255 means no offset has been stored, so it shows as zero.
-                    if (array2[2] == 255)
+                    if (buf[2] == 255)
                     {
                         this.txtTemperatureOffset.Text = "0";
                         return;
                     }
                     // Bit 7 marks a negative value and the low seven bits hold tenths of a degree:
                     // 133 decodes to -0.5 and 12 decodes to 1.2.
-                    if (array2[2] < 128)
+                    if (buf[2] < 128)
                     {
-                        this.txtTemperatureOffset.Text = ((double)array2[2] / 10.0).ToString();
+                        this.txtTemperatureOffset.Text = (buf[2] / 10.0).ToString();
                         return;
                     }
-                    this.txtTemperatureOffset.Text = ((double)(-array2[2] + 128) / 10.0).ToString();
+                    this.txtTemperatureOffset.Text = ((-buf[2] + 128) / 10.0).ToString();
                     return;
                 }
                 else if (this.rbtnF.Checked)
                 {
-                    if (array2[2] == 255)
+                    if (buf[2] == 255)
                     {
                         this.txtTemperatureOffset.Text = "0";
                         return;
                     }
-                    if (array2[2] < 128)
+                    if (buf[2] < 128)
                     {
-                        this.txtTemperatureOffset.Text = this.gf.ConvertC2F((double)array2[2] / 10.0).ToString();
+                        this.txtTemperatureOffset.Text = this.gf.ConvertC2F(buf[2] / 10.0).ToString();
                         return;
                     }
-                    this.txtTemperatureOffset.Text = this.gf.ConvertC2F((double)(-(double)array2[2] + 128.0) / 10.0).ToString();
+                    this.txtTemperatureOffset.Text = this.gf.ConvertC2F((-buf[2] + 128.0) / 10.0).ToString();
                     return;
                 }
             }
@@ -173,76 +173,76 @@ namespace Zalrorex
         private void btnWriteOffset_Click(object sender, EventArgs e)
         {
             // One 64-byte buffer carries every request this method sends.
-            byte[] array = new byte[64];
-            double num;
+            byte[] buf = new byte[64];
+            double offset;
             // Text is parsed, not Value, so typed input that the spinner has not yet committed is
             // also used; the result is then scaled to tenths, so 0.5 becomes 5.
-            if (!double.TryParse(this.txtTemperatureOffset.Text, out num))
+            if (!double.TryParse(this.txtTemperatureOffset.Text, out offset))
             {
                 MessageBox.Show("Temperature offset is a number only field");
                 return;
             }
-            num *= 10.0;
+            offset *= 10.0;
             if (this.deviceType == "PX27RTD" || this.deviceType == "PX27LN2" || this.deviceType == "27RTDRF" || this.deviceType == "27LN2RF" || this.deviceType == "27LN28K" || this.deviceType == "27RTD8K")
             {
-                array[0] = 1;
-                array[1] = 227;
-                array[2] = 10;
+                buf[0] = 1;
+                buf[1] = 227;
+                buf[2] = 10;
                 // Convert.ToByte rounds and throws OverflowException outside 0 to 255, so the
                 // spinner limits are what keep these bytes in range.
-                if (num < 0.0)
+                if (offset < 0.0)
                 {
                     // Sign-magnitude bytes: -0.5 is 5 tenths, giving 5 + 128 = 133 for Celsius and
                     // 5 × 9 / 5 + 128 = 137 for Fahrenheit.
-                    array[3] = Convert.ToByte((double)(-num + 128.0));
-                    array[4] = Convert.ToByte((0.0 - num) * 9.0 / 5.0 + 128.0);
+                    buf[3] = Convert.ToByte(-offset + 128.0);
+                    buf[4] = Convert.ToByte((0.0 - offset) * 9.0 / 5.0 + 128.0);
                 }
                 else
                 {
-                    array[3] = Convert.ToByte(num);
+                    buf[3] = Convert.ToByte(offset);
                     // Integer division truncates the Fahrenheit tenths: 1.0 C is 10 and becomes
                     // 18, while 0.3 C is 3 and becomes 5.
-                    array[4] = Convert.ToByte((int)array[3] * 9 / 5);
+                    buf[4] = Convert.ToByte(buf[3] * 9 / 5);
                 }
             }
             else if (this.deviceType == "PEXO-45" || this.deviceType == "PEXO-47")
             {
-                array[0] = 1;
-                array[1] = 186;
+                buf[0] = 1;
+                buf[1] = 186;
                 // These two models take two's complement instead of sign-magnitude: -0.5 is -5
                 // tenths, stored as -5 + 256 = 251.
-                if (num < 0.0)
+                if (offset < 0.0)
                 {
-                    array[2] = (byte)Math.Round(num + 256.0);
+                    buf[2] = (byte)Math.Round(offset + 256.0);
                 }
                 else
                 {
-                    array[2] = Convert.ToByte(num);
+                    buf[2] = Convert.ToByte(offset);
                 }
             }
             else if (this.deviceType == "PEXO-48" || this.deviceType == "PEXO48RHBLE" || this.deviceType == "PEXO20NEW" || this.deviceType == "PEXO-48N_RTD2" || this.deviceType == "PEXO-63" || this.deviceType == "PEXO48LN2BLE")
             {
-                array[0] = 1;
-                array[1] = 167;
+                buf[0] = 1;
+                buf[1] = 167;
                 // Status request 167 goes first, and the write is refused when bytes 1 to 8 of the
                 // buffer read "pexo_run".
-                this.gf.dataRead(this.devicePath, this.deviceType, array);
-                if (Encoding.ASCII.GetString(array, 1, 8).Contains("pexo_run"))
+                this.gf.dataRead(this.devicePath, this.deviceType, buf);
+                if (Encoding.ASCII.GetString(buf, 1, 8).Contains("pexo_run"))
                 {
                     MessageBox.Show("Cannot calib when logger run!");
                     return;
                 }
                 // The status check used this same buffer, so the command bytes are set again
                 // before the write.
-                array[0] = 1;
-                array[1] = 229;
-                if (num < 0.0)
+                buf[0] = 1;
+                buf[1] = 229;
+                if (offset < 0.0)
                 {
-                    array[2] = Convert.ToByte((double)(-num + 128.0));
+                    buf[2] = Convert.ToByte(-offset + 128.0);
                 }
                 else
                 {
-                    array[2] = Convert.ToByte(num);
+                    buf[2] = Convert.ToByte(offset);
                 }
             }
             else
@@ -250,7 +250,7 @@ namespace Zalrorex
                 MessageBox.Show("You can only change Temperature offset of EDL-RTD, EDL-LN2");
                 return;
             }
-            this.gf.dataWrite(this.devicePath, this.deviceType, array);
+            this.gf.dataWrite(this.devicePath, this.deviceType, buf);
             MessageBox.Show("Your offset is saved!");
         }
 
@@ -271,8 +271,8 @@ namespace Zalrorex
         private void rbtnF_CheckedChanged(object sender, EventArgs e)
         {
             this.lbLimit.Text = "Value limit: -1.8 to +1.8";
-            this.txtTemperatureOffset.Maximum = new decimal(18, 0, 0, false, 1);
-            this.txtTemperatureOffset.Minimum = new decimal(18, 0, 0, true, 1);
+            this.txtTemperatureOffset.Maximum = 1.8m;
+            this.txtTemperatureOffset.Minimum = -1.8m;
         }
 
         private void btnClose_Click(object sender, EventArgs e)

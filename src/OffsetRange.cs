@@ -64,24 +64,24 @@ namespace Zalrorex
         {
             if (this.deviceType == "PEXO-48" || this.deviceType == "PEXO48RHBLE" || this.deviceType == "PEXO20NEW" || this.deviceType == "PEXO48LN2BLE")
             {
-                byte[] array = new byte[5];
-                array[0] = 1;
-                array[1] = 233;
-                array = this.gf.dataRead(this.devicePath, this.deviceType, array);
+                byte[] buf = new byte[5];
+                buf[0] = 1;
+                buf[1] = 233;
+                buf = this.gf.dataRead(this.devicePath, this.deviceType, buf);
                 // 255 means no range has been stored, so it shows as zero.
-                if (array[1] == 255)
+                if (buf[1] == 255)
                 {
                     this.txtOffsetRange.Text = "0";
                     return;
                 }
                 // Bit 7 is the sign and the low seven bits are tenths: 140 decodes to -1.2 and 5
                 // decodes to 0.5.
-                if (array[1] < 128)
+                if (buf[1] < 128)
                 {
-                    this.txtOffsetRange.Text = ((double)array[1] / 10.0).ToString();
+                    this.txtOffsetRange.Text = (buf[1] / 10.0).ToString();
                     return;
                 }
-                this.txtOffsetRange.Text = ((double)(-array[1] + 128) / 10.0).ToString();
+                this.txtOffsetRange.Text = ((-buf[1] + 128) / 10.0).ToString();
             }
             else
             {
@@ -104,22 +104,22 @@ namespace Zalrorex
 
         private void btnWriteOffset_Click(object sender, EventArgs e)
         {
-            byte[] array = new byte[64];
+            byte[] buf = new byte[64];
             if (this.deviceType == "PEXO-48" || this.deviceType == "PEXO48RHBLE" || this.deviceType == "PEXO20NEW" || this.deviceType == "PEXO48LN2BLE")
             {
                 // Value is held by the spinner within ±12.7, so the magnitude is at most 127
                 // tenths and fits the seven data bits: 12.7 becomes 127.
-                double num = (double)this.txtOffsetRange.Value * 10.0;
-                array[0] = 1;
-                array[1] = 232;
-                if (num < 0.0)
+                double offset = (double)this.txtOffsetRange.Value * 10.0;
+                buf[0] = 1;
+                buf[1] = 232;
+                if (offset < 0.0)
                 {
                     // Sign-magnitude: -1.2 is 12 tenths, giving 12 + 128 = 140.
-                    array[2] = Convert.ToByte((double)(-num + 128.0));
+                    buf[2] = Convert.ToByte(-offset + 128.0);
                 }
                 else
                 {
-                    array[2] = Convert.ToByte(num);
+                    buf[2] = Convert.ToByte(offset);
                 }
             }
             else
@@ -127,7 +127,7 @@ namespace Zalrorex
                 MessageBox.Show("You can only change Temperature offset range of EDL-LN2");
                 return;
             }
-            this.gf.dataWrite(this.devicePath, this.deviceType, array);
+            this.gf.dataWrite(this.devicePath, this.deviceType, buf);
             MessageBox.Show("Your offset is saved!");
         }
 

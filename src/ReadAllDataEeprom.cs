@@ -68,33 +68,33 @@ namespace Zalrorex
         private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             Application.DoEvents();
-            string text = e.Argument as string;
+            string path = e.Argument as string;
             double maxPacket = gf.GetMaxPacket(this.deviceType);
-            IntPtr intPtr = HIDAPI.hidOpenPath(text);
-            byte[] array = new byte[64];
+            IntPtr device = HIDAPI.hidOpenPath(path);
+            byte[] buf = new byte[64];
             // If the open fails, no readings are added and RunWorkerCompleted reports "No data".
-            if (intPtr != IntPtr.Zero)
+            if (device != IntPtr.Zero)
             {
                 try
                 {
                     // The same 64-byte buffer carries each request and its reply, so bytes 0..2
                     // must be rewritten before every write.
-                    array[0] = 1;
-                    array[1] = 210;
-                    array[2] = 11;
-                    HIDAPI.hidWrite(intPtr, array, array.Length);
-                    HIDAPI.hidReadTimeout(intPtr, array, array.Length, 3000);
+                    buf[0] = 1;
+                    buf[1] = 210;
+                    buf[2] = 11;
+                    HIDAPI.hidWrite(device, buf, buf.Length);
+                    HIDAPI.hidReadTimeout(device, buf, buf.Length, 3000);
                     // Loop starts at 1, so maxPacket - 1 data packets are requested between the
                     // opening and closing commands. maxPacket is a double, so the comparison and
                     // the percentage below use floating point.
                     for (int i = 1; i < maxPacket; i++)
                     {
-                        array[0] = 1;
-                        array[1] = 210;
-                        array[2] = 12;
-                        HIDAPI.hidWrite(intPtr, array, array.Length);
+                        buf[0] = 1;
+                        buf[1] = 210;
+                        buf[2] = 12;
+                        HIDAPI.hidWrite(device, buf, buf.Length);
                         // A reply too short to hold bytes 1..60 ends the read as cancelled.
-                        if (HIDAPI.hidReadTimeout(intPtr, array, array.Length, 3000) < 61)
+                        if (HIDAPI.hidReadTimeout(device, buf, buf.Length, 3000) < 61)
                         {
                             e.Cancel = true;
                             return;
@@ -104,12 +104,12 @@ namespace Zalrorex
                             // Bytes 1..60 of each reply hold 15 groups of 4 bytes (j = 1, 5, ...,
                             // 57). Each group is two little-endian 16-bit words: channel 1 then
                             // channel 2. For example, bytes 0x10, 0x27 give 16 + 39 * 256 = 10000.
-                            double item = gf.convertTemFrom15bit((int)array[j] + (int)array[j + 1] * 256, 100);
+                            double channel1 = gf.convertTemFrom15bit(buf[j] + buf[j + 1] * 256, 100);
                             // Channel 2 is the same conversion scaled by 10.0. Both lists always
                             // grow together, 15 entries per packet.
-                            double item2 = gf.convertTemFrom15bit((int)array[j + 2] + (int)array[j + 3] * 256, 100) * 10.0;
-                            this.gf.usbDevice.myChannelInfo[0].channelData.Add(item);
-                            this.gf.usbDevice.myChannelInfo[1].channelData.Add(item2);
+                            double channel2 = gf.convertTemFrom15bit(buf[j + 2] + buf[j + 3] * 256, 100) * 10.0;
+                            this.gf.usbDevice.myChannelInfo[0].channelData.Add(channel1);
+                            this.gf.usbDevice.myChannelInfo[1].channelData.Add(channel2);
                         }
                         // Example: maxPacket = 200 and i = 50 give 5000 / 200.0 = 25.
                         int percent = Convert.ToInt32(i * 100 / maxPacket);
@@ -123,11 +123,11 @@ namespace Zalrorex
                             return;
                         }
                     }
-                    array[0] = 1;
-                    array[1] = 210;
-                    array[2] = 13;
-                    HIDAPI.hidWrite(intPtr, array, array.Length);
-                    HIDAPI.hidReadTimeout(intPtr, array, array.Length, 3000);
+                    buf[0] = 1;
+                    buf[1] = 210;
+                    buf[2] = 13;
+                    HIDAPI.hidWrite(device, buf, buf.Length);
+                    HIDAPI.hidReadTimeout(device, buf, buf.Length, 3000);
                     return;
                 }
                 catch (Exception ex)
@@ -140,7 +140,7 @@ namespace Zalrorex
                 }
                 finally
                 {
-                    HIDAPI.hidClose(intPtr);
+                    HIDAPI.hidClose(device);
                 }
             }
         }
@@ -199,18 +199,10 @@ namespace Zalrorex
                         streamWriter.WriteLine("Time zone: " + TimeZoneInfo.FindSystemTimeZoneById(this.gf.usbDevice.timezoneID).ToString());
                         streamWriter.WriteLine("Over memory: " + this.gf.usbDevice.overMemory);
                         streamWriter.WriteLine("Setting Unit: " + this.gf.usbDevice.myChannelInfo[0].channelUnit);
-                        string text = this.gf.usbDevice.durationDay.ToString() + " day(s) " + this.gf.usbDevice.durationHour.ToString() + " hour(s)";
-                        string text2 = string.Concat(new string[]
-                        {
-                            this.gf.usbDevice.intervalHour.ToString(),
-                            "h:",
-                            this.gf.usbDevice.intervalMin.ToString(),
-                            "m:",
-                            this.gf.usbDevice.intervalSec.ToString(),
-                            "s"
-                        });
-                        streamWriter.WriteLine("Sample interval: " + text2);
-                        streamWriter.WriteLine("Duration: " + text);
+                        string duration = this.gf.usbDevice.durationDay.ToString() + " day(s) " + this.gf.usbDevice.durationHour.ToString() + " hour(s)";
+                        string interval = this.gf.usbDevice.intervalHour.ToString() + "h:" + this.gf.usbDevice.intervalMin.ToString() + "m:" + this.gf.usbDevice.intervalSec.ToString() + "s";
+                        streamWriter.WriteLine("Sample interval: " + interval);
+                        streamWriter.WriteLine("Duration: " + duration);
                         if (this.deviceType == "PEXO-53A" || this.deviceType == "PEXO-57" || this.deviceType == "PEXO33N" || this.deviceType == "PEXO-41" || this.deviceType == "PEXO-65" || this.deviceType == "PEXO-65N" || this.deviceType == "PEXO-45" || this.deviceType == "PEXO-59")
                         {
                             streamWriter.WriteLine(string.Join(",", new string[]
@@ -218,13 +210,13 @@ namespace Zalrorex
                                 "No.",
                                 "Data channel1"
                             }));
-                            int num = 0;
+                            int row = 0;
                             foreach (double item in this.gf.usbDevice.myChannelInfo[0].channelData)
                             {
-                                num++;
+                                row++;
                                 streamWriter.WriteLine(string.Join(",", new object[]
                                 {
-                                    num,
+                                    row,
                                     item
                                 }));
                             }
@@ -237,17 +229,17 @@ namespace Zalrorex
                                 "Data Channel 1",
                                 "Data Channel 2"
                             }));
-                            int num2 = 0;
-                            foreach (double item2 in this.gf.usbDevice.myChannelInfo[0].channelData)
+                            int row = 0;
+                            foreach (double item in this.gf.usbDevice.myChannelInfo[0].channelData)
                             {
-                                num2++;
+                                row++;
                                 // Channel 2 is indexed by the channel 1 row number, which relies
                                 // on both lists having equal length.
                                 streamWriter.WriteLine(string.Join(",", new object[]
                                 {
-                                    num2,
-                                    item2,
-                                    this.gf.usbDevice.myChannelInfo[1].channelData[num2 - 1]
+                                    row,
+                                    item,
+                                    this.gf.usbDevice.myChannelInfo[1].channelData[row - 1]
                                 }));
                             }
                         }
