@@ -25,7 +25,7 @@ namespace Zalrorex
         private Label label2;
         private Button btnClear;
         private Button btnResetRH;
-        private Button button1;
+        private Button btnReadStatus;
 
         private void btnScan_Click(object sender, EventArgs e)
         {
@@ -190,10 +190,10 @@ namespace Zalrorex
         }
 
         /// <summary>
-        /// This is wired to btnResetRH. The type is checked again because the cached type can
-        /// change between selection and click.
+        /// The type is checked again because the cached type can change between selection and
+        /// click.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnResetRH_Click(object sender, EventArgs e)
         {
             if (deviceType == "PEXO-20")
             {
@@ -220,7 +220,7 @@ namespace Zalrorex
         /// Wired to the Read Status button, this uses the path and type cached by the last
         /// selection change or test.
         /// </summary>
-        private void button1_Click_1(object sender, EventArgs e)
+        private void btnReadStatus_Click(object sender, EventArgs e)
         {
             string ret = gf.readStatusMCU(devicePath, deviceType);
             label1.Text = ret;
@@ -246,7 +246,7 @@ namespace Zalrorex
             this.label2 = new Label();
             this.btnClear = new Button();
             this.btnResetRH = new Button();
-            this.button1 = new Button();
+            this.btnReadStatus = new Button();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -343,26 +343,26 @@ namespace Zalrorex
             this.btnResetRH.Text = "Reset Offset RH";
             this.btnResetRH.UseVisualStyleBackColor = true;
             this.btnResetRH.Visible = false;
-            this.btnResetRH.Click += new EventHandler(this.button1_Click);
+            this.btnResetRH.Click += new EventHandler(this.btnResetRH_Click);
             // 
-            // button1
+            // btnReadStatus
             // 
-            this.button1.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.button1.Location = new Point(311, 157);
-            this.button1.Margin = new Padding(2);
-            this.button1.Name = "button1";
-            this.button1.Size = new Size(120, 39);
-            this.button1.TabIndex = 21;
-            this.button1.Text = "&Read Status";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new EventHandler(this.button1_Click_1);
+            this.btnReadStatus.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.btnReadStatus.Location = new Point(311, 157);
+            this.btnReadStatus.Margin = new Padding(2);
+            this.btnReadStatus.Name = "btnReadStatus";
+            this.btnReadStatus.Size = new Size(120, 39);
+            this.btnReadStatus.TabIndex = 21;
+            this.btnReadStatus.Text = "&Read Status";
+            this.btnReadStatus.UseVisualStyleBackColor = true;
+            this.btnReadStatus.Click += new EventHandler(this.btnReadStatus_Click);
             // 
             // LoggerTest
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(444, 219);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnReadStatus);
             this.Controls.Add(this.btnResetRH);
             this.Controls.Add(this.btnClear);
             this.Controls.Add(this.label2);

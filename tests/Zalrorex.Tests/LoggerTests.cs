@@ -156,11 +156,11 @@ namespace Zalrorex.Tests
                 Ui.Get<Button>(form, "btnResetRH").PerformClick();
                 string rhReset = result.Text;
                 list.SelectedIndex = 1;
-                Ui.Get<Button>(form, "button1").PerformClick();
+                Ui.Get<Button>(form, "btnReadStatus").PerformClick();
                 string statusBefore = result.Text;
                 Ui.Get<Button>(form, "btnTest").PerformClick();
                 string pexo48Test = result.Text;
-                Ui.Get<Button>(form, "button1").PerformClick();
+                Ui.Get<Button>(form, "btnReadStatus").PerformClick();
                 return new[] { pexo20Test, rhReset, statusBefore, pexo48Test, result.Text };
             });
             Assert.Equal(new[] { "TEST OK", "Write Reset offset RH => OK" + Environment.NewLine + "Write offset a=1000, b=0 => OK", "stop", "TEST OK", "idle" }, results);
