@@ -1,7 +1,4 @@
 using System;
-using System.IO.Ports;
-using System.Management;
-using System.Windows.Forms;
 
 namespace Zalrorex
 {

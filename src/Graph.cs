@@ -199,8 +199,8 @@ namespace Zalrorex
                 if (dataCount > 0)
                 {
                     usbDevice.myChannelInfo[i].averageValue = Math.Round(usbDevice.myChannelInfo[i].channelData.Average(), 2);
-                    usbDevice.myChannelInfo[i].highestValue = (double)usbDevice.myChannelInfo[i].channelData.Max();
-                    usbDevice.myChannelInfo[i].lowestValue = (double)usbDevice.myChannelInfo[i].channelData.Min();
+                    usbDevice.myChannelInfo[i].highestValue = usbDevice.myChannelInfo[i].channelData.Max();
+                    usbDevice.myChannelInfo[i].lowestValue = usbDevice.myChannelInfo[i].channelData.Min();
                     if (dataCount > 2)
                     {
                         // Median of the sorted samples. Five samples take index 2; four take the
@@ -514,8 +514,8 @@ namespace Zalrorex
             String filepath3 = _folderPath + "/graph.Bmp";
             this.chart1.SaveImage(filepath3, ChartImageFormat.Bmp);
             gf.RotateAndSaveImage(filepath3);
-            PrintingReport ClassRnD = new PrintingReport("fullReport", usbDevice, listReportData);
-            ClassRnD.Run();
+            PrintingReport report = new PrintingReport("fullReport", usbDevice, listReportData);
+            report.Run();
             this.Cursor = Cursors.Default;
 
         }
@@ -867,15 +867,15 @@ namespace Zalrorex
 
         private void summaryToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
-            PrintingReport ClassRnD = new PrintingReport("reportSum", usbDevice, listReportData);
-            ClassRnD.Run();
+            PrintingReport report = new PrintingReport("reportSum", usbDevice, listReportData);
+            report.Run();
         }
 
         private void dataToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
             this.Cursor = Cursors.WaitCursor;
-            PrintingReport ClassRnD = new PrintingReport("reportData", usbDevice, listReportData);
-            ClassRnD.Run();
+            PrintingReport report = new PrintingReport("reportData", usbDevice, listReportData);
+            report.Run();
             this.Cursor = Cursors.Default;
         }
 
@@ -890,8 +890,8 @@ namespace Zalrorex
             String filepath3 = _folderPath + "/graph.Bmp";
             this.chart1.SaveImage(filepath3, ChartImageFormat.Bmp);
             gf.RotateAndSaveImage(filepath3);
-            PrintingReport ClassRnD = new PrintingReport("graphAndSum", usbDevice, listReportData);
-            ClassRnD.Run();
+            PrintingReport report = new PrintingReport("graphAndSum", usbDevice, listReportData);
+            report.Run();
             this.Cursor = Cursors.Default;
         }
 
@@ -952,31 +952,31 @@ namespace Zalrorex
         private void wordToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.Cursor = Cursors.WaitCursor;
-            PrintingReport ClassRnD = new PrintingReport("WORDOPENXML", usbDevice, listReportData);
-            ClassRnD.ExportData();
+            PrintingReport report = new PrintingReport("WORDOPENXML", usbDevice, listReportData);
+            report.ExportData();
             this.Cursor = Cursors.Default;
         }
 
         private void excelToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.Cursor = Cursors.WaitCursor;
-            PrintingReport ClassRnD = new PrintingReport("EXCELOPENXML", usbDevice, listReportData);
-            ClassRnD.ExportData();
+            PrintingReport report = new PrintingReport("EXCELOPENXML", usbDevice, listReportData);
+            report.ExportData();
             this.Cursor = Cursors.Default;
         }
 
         private void pDFToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.Cursor = Cursors.WaitCursor;
-            PrintingReport ClassRnD = new PrintingReport("PDF", usbDevice, listReportData);
-            ClassRnD.ExportData();
+            PrintingReport report = new PrintingReport("PDF", usbDevice, listReportData);
+            report.ExportData();
             this.Cursor = Cursors.Default;
         }
 
         private void cSVToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            PrintingReport ClassRnD = new PrintingReport("CSV", usbDevice, listReportData);
-            ClassRnD.ExportCsv();
+            PrintingReport report = new PrintingReport("CSV", usbDevice, listReportData);
+            report.ExportCsv();
         }
 
         private void graphToolStripMenuItem2_Click(object sender, EventArgs e)
@@ -1299,8 +1299,8 @@ namespace Zalrorex
             String filepath3 = _folderPath + "/graph.Bmp";
             this.chart1.SaveImage(filepath3, ChartImageFormat.Bmp);
             gf.RotateAndSaveImage(filepath3);
-            PrintingReport ClassRnD = new PrintingReport("graphAndData", usbDevice, listReportData);
-            ClassRnD.Run();
+            PrintingReport report = new PrintingReport("graphAndData", usbDevice, listReportData);
+            report.Run();
             this.Cursor = Cursors.Default;
         }
 
