@@ -232,10 +232,11 @@ namespace Zalrorex
         {
             devicePath = ((GlobalFunction.ComboboxItem)cbDeviceList.SelectedItem).Value.ToString();
             deviceType = gf.getDeviceType(devicePath);
-            // These models get Celsius only, so the Fahrenheit option is disabled.
+            // These models get Celsius only, so the Fahrenheit option is disabled and deg C chosen.
             if (deviceType == "PEXO-48" || deviceType == "PEXO48RHBLE" || deviceType == "PEXO20NEW" || deviceType == "PEXO-48N_RTD2" || deviceType == "PEXO-63" || deviceType == "PEXO48LN2BLE")
             {
                 rbtnF.Enabled = false;
+                rbtnC.Checked = true;
             }
             else
             {

@@ -137,9 +137,16 @@ namespace Zalrorex.Tests
                 Ui.Get<ComboBox>(range, "cbDeviceList").SelectedIndex = 1;
                 WriteOffset(range, "txtOffsetRange", 1.2m);
                 string rangeOffset = ReadOffset(range, "txtOffsetRange");
-                return new[] { before, pexo20, pexo48, probeOffset, rangeOffset, ReadOffset(ambient, "txtTemperatureOffset") };
+                string ambientAfter = ReadOffset(ambient, "txtTemperatureOffset");
+
+                // deg F chosen on the EDL-RH gives way to deg C on the Celsius-only 3C\Temp LN2.
+                list.SelectedIndex = 0;
+                Ui.Get<RadioButton>(ambient, "rbtnF").Checked = true;
+                list.SelectedIndex = 1;
+                WriteOffset(ambient, "txtTemperatureOffset", -0.4m);
+                return new[] { before, pexo20, pexo48, probeOffset, rangeOffset, ambientAfter, ReadOffset(ambient, "txtTemperatureOffset") };
             });
-            Assert.Equal(new[] { "0.0", "-0.2", "0.3", "-0.5", "1.2", "0.3" }, read);
+            Assert.Equal(new[] { "0.0", "-0.2", "0.3", "-0.5", "1.2", "0.3", "-0.4" }, read);
         }
 
         [Fact]
